@@ -61,6 +61,14 @@ namespace QUALABEX
         private List<string> rangeErrList_lf = new List<string>();
 
         /// <summary>
+        /// The old ids of the common, HF and LF blocks; the new ones (from 3.2.0) are 147, 145
+        /// and 146.
+        /// </summary>
+        public const int file_id_common = MIRAZO_UI_MODES.COMMON_DATA_ID;
+        public const int file_id_hf = 17;
+        public const int file_id_lf = 18;
+
+        /// <summary>
         /// True means the block has unsaved edits in the window. These flags start true, so a value
         /// read from the device is not pushed into the controls until Cancel or a successful Apply
         /// clears the flag.

@@ -99,6 +99,11 @@ namespace QUALABEX
         /// Starts true, so no refresh from incoming settings happens until Apply or Cancel first
         /// clears it.
         /// </summary>
+        /// <summary>
+        /// The old GNSS settings id; the new one (from 3.2.0) is Topic.CFGU.
+        /// </summary>
+        public const int file_id = Topic.CFG;
+
         public bool changed = true;
         private string softwareVersion = string.Empty;
 

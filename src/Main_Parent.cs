@@ -615,6 +615,8 @@ namespace QUALABEX
         /// </summary>
         private void timerTick_Tick(object sender, EventArgs e)
         {
+            toolStripStatusLabelMessage.Text = statusBarMessage;
+
             // count2 counts 1..10. A request pass runs when Utility reports it is ready, or at the
             // latest on every tenth tick, so polling cannot stall for good if readiness is never
             // reported.
@@ -1681,7 +1683,7 @@ namespace QUALABEX
         #region updateStausBar
         /// <summary>
         /// Only stores the text. It is raised from outside the UI thread, so no control is touched
-        /// here.
+        /// here; timerTick_Tick shows it on the status bar.
         /// </summary>
         private void updateStausBar(String message)
         {

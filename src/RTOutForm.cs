@@ -60,6 +60,11 @@ namespace QUALABEX
         private List<string> rangeErrList  = new List<string>();
 
         /// <summary>
+        /// The old RT output id; the new one (from 3.2.0) is 226.
+        /// </summary>
+        public const int file_id = 98;
+
+        /// <summary>
         /// The flag starts true, which blocks GUI refresh until Cancel or Apply first clears it.
         /// </summary>
         public bool changed = true;

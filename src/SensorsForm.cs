@@ -38,6 +38,11 @@ namespace QUALABEX
         private List<string> rangeErrList = new List<string>();
 
         /// <summary>
+        /// The old sensors id; the new one (from 3.2.0) is 161.
+        /// </summary>
+        public const int file_id = 33;
+
+        /// <summary>
         /// This starts true, which blocks GUI refresh until the user first applies or cancels.
         /// </summary>
         public bool changed = true;
