@@ -300,11 +300,13 @@ namespace QUALABEX
             // 
             // toolStripStatusLabelReader
             // 
+            this.toolStripStatusLabelReader.BorderSides = ToolStripStatusLabelBorderSides.Right;
             this.toolStripStatusLabelReader.Name = "toolStripStatusLabelReader";
             this.toolStripStatusLabelReader.Text = "Not listening";
             // 
             // toolStripStatusLabelFile
             // 
+            this.toolStripStatusLabelFile.BorderSides = ToolStripStatusLabelBorderSides.Right;
             this.toolStripStatusLabelFile.Name = "toolStripStatusLabelFile";
             this.toolStripStatusLabelFile.Spring = true;
             this.toolStripStatusLabelFile.TextAlign = ContentAlignment.MiddleLeft;
