@@ -148,11 +148,12 @@ namespace QUALABEX
             // 
             // tableLayoutPanel
             // 
-            this.tableLayoutPanel.AutoScroll = true;
+            // Sized to its rows, so the last row is not stretched; the form scrolls instead.
+            this.tableLayoutPanel.AutoSize = true;
             this.tableLayoutPanel.ColumnCount = 2;
             this.tableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 150F));
             this.tableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
-            this.tableLayoutPanel.Dock = DockStyle.Fill;
+            this.tableLayoutPanel.Dock = DockStyle.Top;
             this.tableLayoutPanel.Name = "tableLayoutPanel";
             this.tableLayoutPanel.Padding = new Padding(8);
             this.tableLayoutPanel.RowCount = 0;
@@ -162,6 +163,7 @@ namespace QUALABEX
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 15F);
             this.AutoScaleMode = AutoScaleMode.Font;
+            this.AutoScroll = true;
             this.BackColor = System.Drawing.SystemColors.Window;
             this.ClientSize = new System.Drawing.Size(400, 260);
             this.Controls.Add(this.tableLayoutPanel);
