@@ -469,9 +469,8 @@ namespace QUALABEX
             TableLayoutPanel table = new TableLayoutPanel();
             table.Name = name;
             table.Location = location;
-            table.Size = new Size(396, 310);
             table.ColumnCount = 2;
-            table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 190F));
+            table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 210F));
             table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
             return table;
         }
@@ -488,6 +487,7 @@ namespace QUALABEX
             table.Controls.Add(label, 0, table.RowCount);
             table.Controls.Add(control, 1, table.RowCount);
             table.RowCount++;
+            table.Size = new Size(396, table.RowCount * 31);
         }
 
         private void InitializeComponent()
