@@ -43,6 +43,9 @@ namespace QUALABEX
             {
                 lock (stopLock)
                 {
+                    // The listener ends when this is true, so it is marked stopped in the same
+                    // lock: start either withdraws the stop first or finds it stopped.
+                    if (stopping) { stopped = true; }
                     return stopping;
                 }
             }
@@ -147,6 +150,9 @@ namespace QUALABEX
         {
             try
             {
+                // A stop the listener has not acted on yet (it waits up to 5 s for a datagram)
+                // is withdrawn; otherwise it would end after this start and leave none running.
+                lock (stopLock) { stopping = false; }
                 if (Stopped)
                 {
                     thread = new Thread(Run);
@@ -214,10 +220,10 @@ namespace QUALABEX
                 {
                     Console.WriteLine(e.ToString());
                     socketEx = true;
+                    SetStopped();
                 }
                 finally
                 {
-                    SetStopped();
                     if (socket != null)
                     {
                         socket.Close();
