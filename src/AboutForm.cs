@@ -131,6 +131,9 @@ namespace QUALABEX
             if (!lockData.TryEnterReadLock(MAX_WAIT_ENTER_LOCK_MS)) { return false; }
             try
             {
+                // As in GpsForm, a refresh sets changed again, so main_parent redraws the table
+                // and hands the versions on once per received block, not on every tick.
+                changed = true;
                 return tableBuilder.updateForm(tableLayoutPanel, data.buildString());
             }
             finally

@@ -278,8 +278,9 @@ namespace QUALABEX
                     return;
                 try
                 {
-                    stream.Write(frame, 0, length);
+                    // Set before writing: the reply may arrive before Write returns.
                     waitingForReply = true;
+                    stream.Write(frame, 0, length);
                 }
                 catch (Exception)
                 {
