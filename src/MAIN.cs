@@ -71,8 +71,9 @@ namespace QUALABEX
             labelTime.Text = HomeScreenData.time;
             labelEasting.Text = HomeScreenData.easting;
             labelNorthing.Text = HomeScreenData.northing;
-            labelDepthACaption.Text = (HomeScreenData.depthPrefix + " Depth A:").TrimStart();
-            labelDepthBCaption.Text = (HomeScreenData.depthPrefix + " Depth B:").TrimStart();
+            string prefix = HomeScreenData.depthPrefix == "" ? "" : " (" + HomeScreenData.depthPrefix + ")";
+            labelDepthACaption.Text = "Depth A" + prefix + ":";
+            labelDepthBCaption.Text = "Depth B" + prefix + ":";
             labelDepthA.Text = HomeScreenData.depthA;
             labelDepthB.Text = HomeScreenData.depthB;
             labelBattery.Text = HomeScreenData.battery;

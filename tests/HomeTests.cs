@@ -43,7 +43,7 @@ namespace QUALABEX.Tests
             {
                 Reply("LOGGING", "12:00:01", "12.34");
                 Assert.Equal("12.34", Shown("labelDepthA"));
-                Assert.Equal("DBT Depth A:", Shown("labelDepthACaption"));
+                Assert.Equal("Depth A (DBT):", Shown("labelDepthACaption"));
                 Assert.True(home.isRTOut);
             }
             finally { Reply("", ""); }
