@@ -76,14 +76,7 @@ namespace QUALABEX.Tests
             Assert.True(shown);
         }
 
-        /// <summary>
-        /// The button's Click as a user's click raises it. PerformClick does nothing here: the
-        /// fixture never shows main_parent, so its MDI children cannot be selected.
-        /// </summary>
-        void Click(Form form, string button)
-        {
-            program.Ui(() => Private.Call(Control<Button>(form, button), "OnClick", EventArgs.Empty));
-        }
+        void Click(Form form, string button) { program.Click(Control<Button>(form, button)); }
 
         /// <summary>Apply clicked; the payload lines of the frame sent, after its header is checked.</summary>
         string[] Apply(Form form, byte id)
@@ -174,11 +167,7 @@ namespace QUALABEX.Tests
             ScreenData.loggingState = "LOGGING";
             program.Unit.Clear();
 
-            // The refusal is a modal message box: click from the queue, then close the box.
-            program.Parent.BeginInvoke(new Action(() => Click(display, "buttonApply")));
-            Func<Form> box = () => program.Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name.Contains("MessageBox")));
-            Assert.True(ProgramFixture.WaitFor(() => box() != null));
-            program.Ui(() => box().Close());
+            Assert.Contains("Stop logging", program.CloseBoxAfter(() => Click(display, "buttonApply")));
 
             Assert.Null(program.Unit.Next(300));
             Assert.Equal(Color.Black, program.Ui(() => dist.ForeColor));

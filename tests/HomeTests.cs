@@ -66,9 +66,7 @@ namespace QUALABEX.Tests
             try
             {
                 home.ack = home.nack = false;
-                // PerformClick does nothing on a window never shown (the fixture's parent is not),
-                // so the button's click is raised as a click raises it.
-                program.Ui(() => Private.Call(Private.Get(home, "buttonREC"), "OnClick", EventArgs.Empty));
+                program.Click((Button)Private.Get(home, "buttonREC"));
                 byte[] start = { 0x7F, 5, 0x55, Utility.LOGGING_START, 0xFF };
                 Assert.Equal(start, Tick().Take(5));
 
@@ -99,13 +97,8 @@ namespace QUALABEX.Tests
             try
             {
                 Reply("PAUSE", "12:00:02");
-                program.Parent.BeginInvoke(new Action(() => Private.Call(program.Parent, "offButton_MouseUp", null, EventArgs.Empty)));
-                string[] titles = { "Error: Device is Logging", "Confirm System Shutdown" };
-                Form box = null;
-                Assert.True(ProgramFixture.WaitFor(() => (box = program.Ui(() =>
-                    Application.OpenForms.Cast<Form>().FirstOrDefault(f => titles.Contains(f.Text)))) != null));
-                program.Ui(() => box.Close());
-                Assert.Equal(titles[0], box.Text);
+                string box = program.CloseBoxAfter(() => Private.Call(program.Parent, "offButton_MouseUp", null, EventArgs.Empty));
+                Assert.StartsWith("Error: Device is Logging", box);
                 Assert.Equal(0, home.cmd);
             }
             finally

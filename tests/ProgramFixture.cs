@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -27,7 +28,10 @@ namespace QUALABEX.Tests
             var ui = new Thread(() =>
             {
                 Parent = new main_parent();
-                IntPtr handle = Parent.Handle;
+                // Shown as Program.Main shows it, without the connection dialog of its first
+                // activation: the tests link it themselves.
+                Private.Set(Parent, "connectionUpdated", true);
+                Parent.Show();
                 ready.Set();
                 Application.Run();
             });
@@ -49,6 +53,26 @@ namespace QUALABEX.Tests
         public object Call(string method, params object[] args)
         {
             return Ui(() => Private.Call(Parent, method, args));
+        }
+
+        /// <summary>
+        /// Raises a button's Click as a click does, on the UI thread; PerformClick would do
+        /// nothing in a window that is not shown.
+        /// </summary>
+        public void Click(Button button) { Ui(() => Private.Call(button, "OnClick", EventArgs.Empty)); }
+
+        /// <summary>
+        /// Runs an action that opens a modal message box from the UI thread's queue, closes the
+        /// box, and returns its caption and message.
+        /// </summary>
+        public string CloseBoxAfter(Action action)
+        {
+            Parent.BeginInvoke(action);
+            Form box = null;
+            Assert.True(WaitFor(() => (box = Ui(() => Application.OpenForms.Cast<Form>()
+                .FirstOrDefault(f => f.GetType().Name.Contains("MessageBox")))) != null));
+            Ui(() => box.Close());
+            return box.Text + "\n" + Private.Get(box, "msgbox_text");
         }
 
         public static bool WaitFor(Func<bool> condition, int ms = 5000)
@@ -121,6 +145,11 @@ namespace QUALABEX.Tests
                     Array.Copy(head, frame, 3);
                     ReadAll(frame, 3, frame.Length - 3);
                     Received.Add(frame);
+                    lock (this)
+                    {
+                        try { if (unit != null) unit.Write(frame, 0, frame.Length); }
+                        catch (Exception) { unit = null; }
+                    }
                 }
             }
             catch (Exception) { }
@@ -134,6 +163,41 @@ namespace QUALABEX.Tests
                 if (n <= 0) throw new System.IO.EndOfStreamException();
                 offset += n;
                 count -= n;
+            }
+        }
+
+        NetworkStream unit;
+
+        /// <summary>
+        /// Hands the program's frames on to a device stand-in listening on port, and its answers
+        /// back, until Detach; the frames are still collected in Received.
+        /// </summary>
+        public void Forward(int port)
+        {
+            var to = new TcpClient("127.0.0.1", port).GetStream();
+            lock (this) unit = to;
+            var back = new Thread(() =>
+            {
+                var buf = new byte[2048];
+                int n;
+                try
+                {
+                    while ((n = to.Read(buf, 0, buf.Length)) > 0)
+                        lock (this) if (unit == to) stream.Write(buf, 0, n);
+                }
+                catch (Exception) { }
+            });
+            back.IsBackground = true;
+            back.Start();
+        }
+
+        /// <summary>Stops handing frames on: the unit falls silent.</summary>
+        public void Detach()
+        {
+            lock (this)
+            {
+                if (unit != null) unit.Close();
+                unit = null;
             }
         }
 
