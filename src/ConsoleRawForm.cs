@@ -121,14 +121,13 @@ namespace QUALABEX
 
         #region closing
         /// <summary>
-        /// Closing hides the window and stops the reader, as hiding it with the toolbar button
-        /// does.
+        /// Closing only hides the window; the RAW button shows it again and init starts a new
+        /// saving run.
         /// </summary>
         private void Form_FormClosing(object sender, FormClosingEventArgs e)
         {
             e.Cancel = true;
             Visible = false;
-            stop();
         }
 
         protected override void Dispose(bool disposing)
