@@ -64,7 +64,7 @@ namespace QUALABEX
         /// The old ids of the common, HF and LF blocks; the new ones (from 3.2.0) are 147, 145
         /// and 146.
         /// </summary>
-        public const int file_id_common = MIRAZO_UI_MODES.COMMON_DATA_ID;
+        public const int file_id_common = 19;
         public const int file_id_hf = 17;
         public const int file_id_lf = 18;
 
