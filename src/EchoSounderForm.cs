@@ -2539,12 +2539,14 @@ namespace QUALABEX
             // fraction. For example, a high limit of 200.5 becomes 200.
             depthOnlyEdit depthDlg = new depthOnlyEdit((Int32)dataCommon.maxDepth_low, (Int32)dataCommon.maxDepth_high );
             depthDlg.setDepth(numericUpDownMaxDepth.Value);
-            depthDlg.onDepthApplied += new depthOnlyEdit.depthApplied(depthChanged);
-            depthDlg.ShowDialog();
+            decimal picked = 0;
+            depthDlg.onDepthApplied += d => picked = d;
+            if (depthDlg.ShowDialog() == DialogResult.OK)
+                depthChanged(picked);
         }
         /// <summary>
-        /// A depth picked in the dialog is applied and sent at once, through the same checks as the
-        /// Apply button.
+        /// A depth picked in the dialog is applied and sent once the dialog has closed with Apply,
+        /// through the same checks as the Apply button.
         /// </summary>
         private void depthChanged(decimal newDepth)
         {

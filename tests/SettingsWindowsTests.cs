@@ -114,6 +114,28 @@ namespace QUALABEX.Tests
         }
 
         [Fact]
+        public void DepthPickedInTheDepthDialogIsStored()
+        {
+            Form window = Open("toolStripButtonES_Click", "esForm", "numericUpDownMaxDepth");
+            decimal before = program.Ui(() => Control<NumericUpDown>(window, "numericUpDownMaxDepth").Value);
+            var edit = Control<Button>(window, "buttonDepthEdit");
+            program.Parent.BeginInvoke((Action)(() => Private.Call(edit, "OnClick", EventArgs.Empty)));
+            Form dialog = null;
+            Assert.True(ProgramFixture.WaitFor(() => (dialog = program.Ui(() =>
+                Application.OpenForms.OfType<depthOnlyEdit>().FirstOrDefault())) != null));
+            program.Click(Control<Button>(dialog, "buttonUp"));
+            program.Click(Control<Button>(dialog, "buttonUp"));
+            sent.Clear();
+            program.Click(Control<Button>(dialog, "buttonApply"));
+            Assert.True(Poll(() => sent.Any(f => f[3] == 0x87 && f[4] == 0x93)));
+
+            program.Ui(() => window.Hide());
+            Open("toolStripButtonES_Click", "esForm", "numericUpDownMaxDepth");
+            Assert.Equal(before + 2, program.Ui(() => Control<NumericUpDown>(window, "numericUpDownMaxDepth").Value));
+            program.Ui(() => window.Hide());
+        }
+
+        [Fact]
         public void CancelDropsTheEdit()
         {
             Form window = Open("toolStripButtonGNSS_Click", "gpsForm", "numericUpDownMask");
