@@ -121,13 +121,14 @@ namespace QUALABEX
 
         #region closing
         /// <summary>
-        /// Closing only hides the window; the RAW button shows it again and init starts a new
-        /// saving run.
+        /// Closing hides the window and stops the saving, as the RAW button does; the RAW button
+        /// shows it again and init starts a new saving run.
         /// </summary>
         private void Form_FormClosing(object sender, FormClosingEventArgs e)
         {
             e.Cancel = true;
             Visible = false;
+            stop();
         }
 
         protected override void Dispose(bool disposing)

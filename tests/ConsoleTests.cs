@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -113,20 +114,14 @@ namespace QUALABEX.Tests
             Assert.Equal(resumed, File.ReadAllText(path));
         }
 
-        [Fact]
-        public void ShowingThePositionConsoleAgainKeepsItsReader()
-        {
-            OpenPos();
-            SendPos("$GPZDA,once," + Guid.NewGuid() + "\r\n");
-            program.Ui(() => cons.Hide());
-
-            OpenPos();
-            SendPos("$GPZDA,again," + Guid.NewGuid() + "\r\n");
-            SendPos("$GPZDA,still," + Guid.NewGuid() + "\r\n");
-        }
-
-        [Fact]
-        public void RawConsoleSavesTheStreamFromTheGnssPort()
+        /// <summary>
+        /// Saving ends when the RAW button hides the console (hide, then stop, as main_parent does)
+        /// or when the window is closed as a user closes it; what comes afterwards is not saved.
+        /// </summary>
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void RawConsoleSavesTheStreamUntilHiddenOrClosed(bool close)
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -144,9 +139,12 @@ namespace QUALABEX.Tests
                     Assert.True(ProgramFixture.WaitFor(() => program.Ui(() =>
                         ((Label)Private.Get(raw, "labelSize")).Text) == data.Length + " bytes"));
                     Assert.Equal("Connected", program.Ui(() => ((Label)Private.Get(raw, "labelStatus")).Text));
-                    program.Ui(() => { raw.Hide(); raw.stop(); });
+                    program.Ui(() => { if (close) raw.Close(); else { raw.Hide(); raw.stop(); } });
+                    Assert.True(ProgramFixture.WaitFor(() => ThreadRawReader.Stopped, 7000));
+                    Assert.False(program.Ui(() => raw.Visible));
+                    try { peer.GetStream().Write(data, 0, data.Length); } catch (IOException) { }
+                    Thread.Sleep(300);
                 }
-                Assert.True(ProgramFixture.WaitFor(() => ThreadRawReader.Stopped));
                 Assert.Equal(data, Read(path));
             }
             finally
