@@ -170,7 +170,7 @@ namespace QUALABEX
             // Sized to its rows, so the last row is not stretched; the form scrolls instead.
             this.tableLayoutPanel.AutoSize = true;
             this.tableLayoutPanel.ColumnCount = 2;
-            this.tableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 150F));
+            this.tableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
             this.tableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
             this.tableLayoutPanel.Dock = DockStyle.Top;
             this.tableLayoutPanel.Name = "tableLayoutPanel";

@@ -96,14 +96,14 @@ namespace QUALABEX
 
         private List<String> rangeErrList = new List<string>();
         /// <summary>
-        /// Starts true, so no refresh from incoming settings happens until Apply or Cancel first
-        /// clears it.
-        /// </summary>
-        /// <summary>
         /// The old GNSS settings id; the new one (from 3.2.0) is Topic.CFGU.
         /// </summary>
         public const int file_id = Topic.CFG;
 
+        /// <summary>
+        /// Starts true, so no refresh from incoming settings happens until Apply or Cancel first
+        /// clears it.
+        /// </summary>
         public bool changed = true;
         private string softwareVersion = string.Empty;
 

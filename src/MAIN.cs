@@ -7,7 +7,7 @@ namespace QUALABEX
     /// <summary>
     /// The home screen, an MDI child shown at start. It shows HomeScreenData, the versions and the
     /// link state, and queues the logging and shutdown commands that main_parent.timerTick_Tick
-    /// sends until the unit answers with Ack or Nack.
+    /// sends on every tick until the unit answers with Ack; after a Nack it is sent again.
     /// </summary>
     public class MAIN : Form
     {

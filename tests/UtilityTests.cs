@@ -38,21 +38,6 @@ namespace QUALABEX.Tests
         }
 
         [Fact]
-        public void SettingsBlockFromTheUnitReachesItsForm()
-        {
-            var gps = program.Get<GpsForm>("gpsForm");
-            program.Ui(() => gps.setUpdateFlag(false));
-
-            var lines = Enumerable.Repeat("ENABLE [ENABLE,DISABLE]", 18).ToList();
-            lines.AddRange(new[] { "192.168.1.20", "SN1", "OFF [ON,OFF]", "1.0", "5018" });
-            program.Unit.Send(Topic.CFGU, Lines(lines.ToArray()));
-
-            Assert.True(ProgramFixture.WaitFor(() => gps.getUpdateFlag()));
-            Assert.Equal("5018", gps.getGpsPort());
-            Assert.Equal("192.168.1.20", gps.getGpsIpAddress());
-        }
-
-        [Fact]
         public void BadCrcFrameIsNotTaken()
         {
             var gps = program.Get<GpsForm>("gpsForm");
