@@ -94,7 +94,7 @@ namespace QUALABEX {
                 // this reply is also reported as an error.
                 Parser.parsingStrList(lines[0], out posFormat, out posFormat_list, null, ref tmpErr);
                 if(tmpErr) {
-                    err_msg.Add(String.Format("posFormat parsing error: {0}/n", lines[0]));
+                    err_msg.Add(String.Format("posFormat parsing error: {0}\n", lines[0]));
                 } else {
                     err_msg.Add("");
                 }
@@ -111,7 +111,7 @@ namespace QUALABEX {
             if(lines.Length-1 > 3) {
                 Parser.parsingStrList(lines[3], out speedUnit, out speedUnit_list, null, ref tmpErr);
                 if(tmpErr) {
-                    err_msg.Add(String.Format("speedUnit parsing error: {0}/n", lines[3]));
+                    err_msg.Add(String.Format("speedUnit parsing error: {0}\n", lines[3]));
                 } else {
                     err_msg.Add("");
                 }
@@ -124,7 +124,7 @@ namespace QUALABEX {
             if(lines.Length-1 > 5) {
                 Parser.parsingStrList(lines[5], out distUnit, out distUnit_list, null, ref tmpErr);
                 if(tmpErr) {
-                    err_msg.Add(String.Format("distUnit parsing error: {0}/n", lines[5]));
+                    err_msg.Add(String.Format("distUnit parsing error: {0}\n", lines[5]));
                 } else {
                     err_msg.Add("");
                 }
@@ -133,7 +133,7 @@ namespace QUALABEX {
             if(lines.Length-1 > 6) {
                 Parser.parsingStrList(lines[6], out tempUnit, out tempUnit_list, null, ref tmpErr);
                 if(tmpErr) {
-                    err_msg.Add(String.Format("tempUnit parsing error: {0}/n", lines[6]));
+                    err_msg.Add(String.Format("tempUnit parsing error: {0}\n", lines[6]));
                 } else {
                     err_msg.Add("");
                 }
@@ -205,8 +205,7 @@ namespace QUALABEX {
 
             int i = 0;
 
-            // Any length bytes written by this branch are overwritten by the next lines, so byte 1
-            // always ends up as a single length byte.
+            // This id gets a 16-bit little-endian length, the others one length byte and 0x55.
             if(id == 227) {
                 int L_lo = (tmpStr.Length + 5) & 0x00FF;
                 int L_hi = ((tmpStr.Length + 5) & 0xFF00) >> 8;
@@ -218,10 +217,6 @@ namespace QUALABEX {
             }
 
             dataToSend[0] = 0x7F;
-            // The length is the payload plus 5 and is cast to a byte, so a payload over 250
-            // characters wraps around.
-            dataToSend[1] = (byte)(tmpStr.Length + 5);
-            dataToSend[2] = (byte)(0x55);
 
             dataToSend[3] = (byte)(0x87);
             dataToSend[4] = id;
@@ -234,7 +229,7 @@ namespace QUALABEX {
 
             // The CRC covers the bytes from offset 1 for length-1 bytes; for a 10-character
             // payload that is 14 bytes, offsets 1 through 14, ending just before the CRC.
-            dataToSend[5 + i] = Utility.calculateCRC(dataToSend, 1, dataToSend[1] - 1);
+            dataToSend[5 + i] = Utility.calculateCRC(dataToSend, 1, tmpStr.Length + 4);
             dataToSend[5 + i + 1] = (byte)(0x7E);
 
 

@@ -207,7 +207,7 @@ namespace QUALABEX
                         1.0, ref parseError))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("Max depth parsing error: {0}/n", items[0]));
+                        err_msg.Add(String.Format("Max depth parsing error: {0}\n", items[0]));
                         return false;
                     }
                     else
@@ -228,7 +228,7 @@ namespace QUALABEX
                     if (!Parser.parsingIntRange(items[1], out pingPerSec, out pingPerSec_low, out pingPerSec_high, out pingPerSec_inc, pingPerSec_inc_def, ref parseError))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("Ping rate parsing error: {0}/n", items[1]));
+                        err_msg.Add(String.Format("Ping rate parsing error: {0}\n", items[1]));
                         return false;
                     }
                     else
@@ -249,7 +249,7 @@ namespace QUALABEX
                     if (!Parser.parsingDoubleRange(items[2], out waterTemp, out waterTemp_low, out waterTemp_high, out waterTemp_inc, out waterTemp_units, waterTemp_inc_def, ref parseError))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("Water temp parsing error: {0}/n", items[2]));
+                        err_msg.Add(String.Format("Water temp parsing error: {0}\n", items[2]));
                         return false;
                     }
                     else
@@ -271,7 +271,7 @@ namespace QUALABEX
                         salinity_inc_def, ref parseError))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("Salinity parsing error: {0}/n", items[3]));
+                        err_msg.Add(String.Format("Salinity parsing error: {0}\n", items[3]));
                         return false;
                     }
                     else
@@ -294,7 +294,7 @@ namespace QUALABEX
                         out soundVeloc_inc, out soundVeloc_units, soundVeloc_inc_def, ref parseError))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("Sound velocity parsing error: {0}/n", items[4]));
+                        err_msg.Add(String.Format("Sound velocity parsing error: {0}\n", items[4]));
                         return false;
                     }
                     else
@@ -316,7 +316,7 @@ namespace QUALABEX
                     if (!Parser.parsingStrList(items[5], out soundVeloc_mode, out soundVeloc_mode_list, null, ref parseError))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("Sound velocity mode parsing error: {0}/n", items[5]));
+                        err_msg.Add(String.Format("Sound velocity mode parsing error: {0}\n", items[5]));
                         return false;
                     }
                     else
@@ -337,7 +337,7 @@ namespace QUALABEX
                     if (!Parser.parsingStrList(items[6], out sampleRate, out sampleRate_list, null, ref parseError))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("Sample rate parsing error: {0}/n", items[6]));
+                        err_msg.Add(String.Format("Sample rate parsing error: {0}\n", items[6]));
                         return false;
                     }
                     else
@@ -362,7 +362,7 @@ namespace QUALABEX
                     if (!Parser.parsingDoubleRange(items[0], out maxDepth, 2.0, maxDepth_high_def, ref parseError))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("Max depth parsing error: {0}/n", items[0]));
+                        err_msg.Add(String.Format("Max depth parsing error: {0}\n", items[0]));
                         return false;
                     }
                     else
@@ -383,7 +383,7 @@ namespace QUALABEX
                     if (!Parser.parsingIntRange(items[1], out pingPerSec, pingPerSec_low, pingPerSec_high, ref parseError))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("Ping rate parsing error: {0}/n", items[1]));
+                        err_msg.Add(String.Format("Ping rate parsing error: {0}\n", items[1]));
                         return false;
                     }
                     else
@@ -404,7 +404,7 @@ namespace QUALABEX
                     if (!Parser.parsingDoubleRange(items[2], out waterTemp, waterTemp_low, waterTemp_high, ref parseError))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("Water temp parsing error: {0}/n", items[2]));
+                        err_msg.Add(String.Format("Water temp parsing error: {0}\n", items[2]));
                         return false;
                     }
                     else
@@ -425,7 +425,7 @@ namespace QUALABEX
                     if (!Parser.parsingDoubleRange(items[3], out salinity, salinity_low, salinity_high, ref parseError))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("Salinity parsing error: {0}/n", items[3]));
+                        err_msg.Add(String.Format("Salinity parsing error: {0}\n", items[3]));
                         return false;
                     }
                     else
@@ -448,7 +448,7 @@ namespace QUALABEX
                         ref parseError))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("Sound velocity parsing error: {0}/n", items[4]));
+                        err_msg.Add(String.Format("Sound velocity parsing error: {0}\n", items[4]));
                         return false;
                     }
                     else
@@ -470,7 +470,7 @@ namespace QUALABEX
                     if (!Parser.parsingStrList(items[5], out soundVeloc_mode, out soundVeloc_mode_list, soundVeloc_mode_list_def, ref parseError))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("Sound velocity mode parsing error: {0}/n", items[5]));
+                        err_msg.Add(String.Format("Sound velocity mode parsing error: {0}\n", items[5]));
                         return false;
                     }
                     else
@@ -491,7 +491,7 @@ namespace QUALABEX
                     if (!Parser.parsingStrList(items[6], out sampleRate, out sampleRate_list, sampleRate_list_def, ref parseError))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("Sample rate parsing error: {0}/n", items[6]));
+                        err_msg.Add(String.Format("Sample rate parsing error: {0}\n", items[6]));
                         return false;
                     }
                     else
@@ -614,7 +614,7 @@ namespace QUALABEX
                 dataToSend[5 + j] = (byte)data_to_send.ToCharArray()[j];
 
             //compute crc
-            dataToSend[5 + j] = (byte)Utility.calculateCRC(dataToSend, 1, (uint)(dataToSend[1] - 1));
+            dataToSend[5 + j] = (byte)Utility.calculateCRC(dataToSend, 1, data_to_send.Length + 4);
 
             //append ending
             dataToSend[5 + j + 1] = (byte)0x7E;//126

@@ -267,9 +267,8 @@ namespace QUALABEX
 
                 transducerFreq_low = 20;
                 transducerFreq_high = 36;
-                // This sets pulseLen_high to 30 on every version, overriding the 20 chosen above
-                // for firmware below 3.1.8. pulseLen_high_def still keeps 20.
-                pulseLen_high = 30;
+                // Repeats the value set just above, since pulseLen_high_def was chosen by version.
+                pulseLen_high = pulseLen_high_def;
                 transducerFreq = "33";
                 blankingDist = "100";
                 pulseLen = "2";
@@ -314,8 +313,7 @@ namespace QUALABEX
                     if (!Parser.parsingStrList(tmp[0], out esEn, out esEn_list, null, ref error))
                     {
                         err_msg.Clear();
-                        // "/n" is written literally in the message. It is not a newline.
-                        err_msg.Add(String.Format("ES_enable parsing error: {0}/n", tmp[0]));
+                        err_msg.Add(String.Format("ES_enable parsing error: {0}\n", tmp[0]));
                         return false;
                     }
                     if (error)
@@ -329,7 +327,7 @@ namespace QUALABEX
                     if (!Parser.parsingIntRange(tmp[1], out transducerFreq, out transducerFreq_low, out transducerFreq_high, out transducerFreq_inc, transducerFreq_inc_def, ref error))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("Frequency parsing error: {0}/n", tmp[1]));
+                        err_msg.Add(String.Format("Frequency parsing error: {0}\n", tmp[1]));
                         return false;
                     }
                     if (error)
@@ -343,7 +341,7 @@ namespace QUALABEX
                     if (!Parser.parsingIntRange(tmp[2], out pulseLen, out pulseLen_low, out pulseLen_high, out pulseLen_inc, pulseLen_inc_def, ref error))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("Pulse length parsing error: {0}/n", tmp[2]));
+                        err_msg.Add(String.Format("Pulse length parsing error: {0}\n", tmp[2]));
                         return false;
                     }
                     if (error)
@@ -357,7 +355,7 @@ namespace QUALABEX
                     if (!Parser.parsingDoubleRange(tmp[3], out blankingDist, out blankingDist_low, out blankingDist_high, out blankingDist_inc, out blankingDist_units, blankingDist_inc_def, ref error))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("Blanking distance parsing error: {0}/n", tmp[3]));
+                        err_msg.Add(String.Format("Blanking distance parsing error: {0}\n", tmp[3]));
                         return false;
                     }
                     if (error)
@@ -371,7 +369,7 @@ namespace QUALABEX
                     if (!Parser.parsingIntRange(tmp[4], out detectionThreshold, out detectionThreshold_low, out detectionThreshold_high, out detectionThreshold_inc, detectionThreshold_inc_def, ref error))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("Detection threshold parsing error: {0}/n", tmp[4]));
+                        err_msg.Add(String.Format("Detection threshold parsing error: {0}\n", tmp[4]));
                         return false;
                     }
                     if (error)
@@ -385,7 +383,7 @@ namespace QUALABEX
                     if (!Parser.parsingDoubleRange(tmp[5], out index, out index_low, out index_high, out index_inc, out index_units, index_inc_def, ref error))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("Index parsing error: {0}/n", tmp[5]));
+                        err_msg.Add(String.Format("Index parsing error: {0}\n", tmp[5]));
                         return false;
                     }
                     if (error)
@@ -399,7 +397,7 @@ namespace QUALABEX
                     if (!Parser.parsingDoubleRange(tmp[6], out draft, out draft_low, out draft_high, out draft_inc, out draft_units, draft_inc_def, ref error))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("Draft parsing error: {0}/n", tmp[6]));
+                        err_msg.Add(String.Format("Draft parsing error: {0}\n", tmp[6]));
                         return false;
                     }
                     if (error)
@@ -413,7 +411,7 @@ namespace QUALABEX
                     if (!Parser.parsingIntRange(tmp[7], out gain, out gain_low, out gain_high, out gain_inc, gain_inc_def, ref error))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("Gain parsing error: {0}/n", tmp[7]));
+                        err_msg.Add(String.Format("Gain parsing error: {0}\n", tmp[7]));
                         return false;
                     }
                     if (error)
@@ -427,7 +425,7 @@ namespace QUALABEX
                     if (!Parser.parsingStrList(tmp[8], out es_mode, out es_mode_list, null, ref error))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("ES Mode parsing error: {0}/n", tmp[8]));
+                        err_msg.Add(String.Format("ES Mode parsing error: {0}\n", tmp[8]));
                         return false;
                     }
                     if (error)
@@ -441,7 +439,7 @@ namespace QUALABEX
                     if (!Parser.parsingStrList(tmp[9], out tvg, out tvg_list, null, ref error))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("TVG parsing error: {0}/n", tmp[9]));
+                        err_msg.Add(String.Format("TVG parsing error: {0}\n", tmp[9]));
                         return false;
                     }
                     if (error)
@@ -462,7 +460,7 @@ namespace QUALABEX
                         if (!Parser.parsingStrList(tmp[10], out blanking_mode, out blanking_mode_list, null, ref error))
                         {
                             err_msg.Clear();
-                            err_msg.Add(String.Format("Blanking mode parsing error: {0}/n", tmp[10]));
+                            err_msg.Add(String.Format("Blanking mode parsing error: {0}\n", tmp[10]));
                             return false;
                         }
                         if (error)
@@ -488,7 +486,7 @@ namespace QUALABEX
                     if (!Parser.parsingStrList(tmp[0], out esEn, out esEn_list, esEn_list_def, ref error))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("ES_enable parsing error: {0}/n", tmp[0]));
+                        err_msg.Add(String.Format("ES_enable parsing error: {0}\n", tmp[0]));
                         return false;
                     }
                     if (error)
@@ -502,7 +500,7 @@ namespace QUALABEX
                     if (!Parser.parsingIntRange(tmp[1], out transducerFreq, transducerFreq_low_def, transducerFreq_high_def, ref error))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("Frequency parsing error: {0}/n", tmp[1]));
+                        err_msg.Add(String.Format("Frequency parsing error: {0}\n", tmp[1]));
                         return false;
                     }
                     if (error)
@@ -516,7 +514,7 @@ namespace QUALABEX
                     if (!Parser.parsingIntRange(tmp[2], out pulseLen, pulseLen_low_def, pulseLen_high_def, ref error))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("Pulse length parsing error: {0}/n", tmp[2]));
+                        err_msg.Add(String.Format("Pulse length parsing error: {0}\n", tmp[2]));
                         return false;
                     }
                     if (error)
@@ -530,7 +528,7 @@ namespace QUALABEX
                     if (!Parser.parsingDoubleRange(tmp[3], out blankingDist, blankingDist_low_def, blankingDist_high_def, ref error))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("Blanking distance parsing error: {0}/n", tmp[3]));
+                        err_msg.Add(String.Format("Blanking distance parsing error: {0}\n", tmp[3]));
                         return false;
                     }
                     if (error)
@@ -544,7 +542,7 @@ namespace QUALABEX
                     if (!Parser.parsingIntRange(tmp[4], out detectionThreshold, detectionThreshold_low_def, detectionThreshold_high_def, ref error))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("Detection threshold parsing error: {0}/n", tmp[4]));
+                        err_msg.Add(String.Format("Detection threshold parsing error: {0}\n", tmp[4]));
                         return false;
                     }
                     if (error)
@@ -559,7 +557,7 @@ namespace QUALABEX
                     if (!Parser.parsingDoubleRange(tmp[5], out index, index_low_def, index_high_def, ref error))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("Index parsing error: {0}/n", tmp[5]));
+                        err_msg.Add(String.Format("Index parsing error: {0}\n", tmp[5]));
                         return false;
                     }
                     if (error)
@@ -573,7 +571,7 @@ namespace QUALABEX
                     if (!Parser.parsingDoubleRange(tmp[6], out draft, draft_low_def, draft_high_def, ref error))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("Draft parsing error: {0}/n", tmp[6]));
+                        err_msg.Add(String.Format("Draft parsing error: {0}\n", tmp[6]));
                         return false;
                     }
                     if (error)
@@ -587,7 +585,7 @@ namespace QUALABEX
                     if (!Parser.parsingIntRange(tmp[7], out gain, gain_low_def, gain_high_def, ref error))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("Gain parsing error: {0}/n", tmp[7]));
+                        err_msg.Add(String.Format("Gain parsing error: {0}\n", tmp[7]));
                         return false;
                     }
                     if (error)
@@ -601,7 +599,7 @@ namespace QUALABEX
                     if (!Parser.parsingStrList(tmp[8], out es_mode, out es_mode_list, es_mode_list_def, ref error))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("ES Mode parsing error: {0}/n", tmp[8]));
+                        err_msg.Add(String.Format("ES Mode parsing error: {0}\n", tmp[8]));
                         return false;
                     }
                     if (error)
@@ -615,7 +613,7 @@ namespace QUALABEX
                     if (!Parser.parsingStrList(tmp[9], out tvg, out tvg_list, tvg_list_def, ref error))
                     {
                         err_msg.Clear();
-                        err_msg.Add(String.Format("TVG parsing error: {0}/n", tmp[9]));
+                        err_msg.Add(String.Format("TVG parsing error: {0}\n", tmp[9]));
                         return false;
                     }
                     if (error)
@@ -631,7 +629,7 @@ namespace QUALABEX
                         if (!Parser.parsingStrList(tmp[10], out blanking_mode, out blanking_mode_list, blanking_mode_list_def, ref error))
                         {
                             err_msg.Clear();
-                            err_msg.Add(String.Format("Blanking mode parsing error: {0}/n", tmp[10]));
+                            err_msg.Add(String.Format("Blanking mode parsing error: {0}\n", tmp[10]));
                             return false;
                         }
                         if (error)
@@ -789,9 +787,8 @@ namespace QUALABEX
             }
 
             // The CRC covers length-1 bytes starting at offset 1, which is everything from the
-            // first length byte to the last payload byte. With the 0x11/0x12 form this uses only
-            // the low length byte.
-            dataToSend[5 + i] = Utility.calculateCRC(dataToSend, 1, dataToSend[1] - 1);
+            // first length byte to the last payload byte.
+            dataToSend[5 + i] = Utility.calculateCRC(dataToSend, 1, _mySettings.Length + 4);
             dataToSend[5 + i + 1] = (byte)(0x7e);
             return _mySettings.Length + 7;
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Threading;
 using System.Windows.Forms;
 using System.IO;
@@ -702,10 +703,9 @@ namespace QUALABEX
                                         // example, with a 0.1 step "12.34" shows as 12.3.
                                         if (dataCommon.maxDepth.Contains("."))
                                         {
-                                            // Decimal.TryParse follows the current culture. Where
-                                            // the culture uses a comma separator, "12.5" may fail
-                                            // to parse or give a different number.
-                                            if (Decimal.TryParse(dataCommon.maxDepth, out f_val))
+                                            // The unit's values carry a decimal point, whatever
+                                            // the PC's culture.
+                                            if (Decimal.TryParse(dataCommon.maxDepth, NumberStyles.Number, CultureInfo.InvariantCulture, out f_val))
                                             {
                                                 numericUpDownMaxDepth.Value = Math.Round(f_val, numericUpDownMaxDepth.DecimalPlaces);
                                             }
@@ -729,7 +729,7 @@ namespace QUALABEX
                                     {
                                         if (dataCommon.maxDepth.Contains("."))
                                         {
-                                            if (Decimal.TryParse(dataCommon.maxDepth, out f_val))
+                                            if (Decimal.TryParse(dataCommon.maxDepth, NumberStyles.Number, CultureInfo.InvariantCulture, out f_val))
                                             {
                                                 numericUpDownMaxDepth.Value = Math.Round(f_val, numericUpDownMaxDepth.DecimalPlaces);
                                             }
@@ -755,7 +755,7 @@ namespace QUALABEX
                                 {
                                     if (dataCommon.pingPerSec.Contains("."))
                                     {
-                                        if (Decimal.TryParse(dataCommon.pingPerSec, out f_val))
+                                        if (Decimal.TryParse(dataCommon.pingPerSec, NumberStyles.Number, CultureInfo.InvariantCulture, out f_val))
                                         {
                                             numericUpDownPingPerSec.Value = Math.Round(f_val, numericUpDownPingPerSec.DecimalPlaces);
                                         }
@@ -780,7 +780,7 @@ namespace QUALABEX
                                 {
                                     if (dataCommon.waterTemp.Contains("."))
                                     {
-                                        if (Decimal.TryParse(dataCommon.waterTemp, out f_val))
+                                        if (Decimal.TryParse(dataCommon.waterTemp, NumberStyles.Number, CultureInfo.InvariantCulture, out f_val))
                                         {
                                             numericUpDownWaterTemp.Value = Math.Round(f_val, numericUpDownWaterTemp.DecimalPlaces);
                                         }
@@ -805,7 +805,7 @@ namespace QUALABEX
                                 {
                                     if (dataCommon.salinity.Contains("."))
                                     {
-                                        if (Decimal.TryParse(dataCommon.salinity, out f_val))
+                                        if (Decimal.TryParse(dataCommon.salinity, NumberStyles.Number, CultureInfo.InvariantCulture, out f_val))
                                         {
                                             numericUpDownSalinity.Value = Math.Round(f_val, numericUpDownSalinity.DecimalPlaces);
                                         }
@@ -830,7 +830,7 @@ namespace QUALABEX
                                 {
                                     if (dataCommon.soundVeloc.Contains("."))
                                     {
-                                        if (Decimal.TryParse(dataCommon.soundVeloc, out f_val))
+                                        if (Decimal.TryParse(dataCommon.soundVeloc, NumberStyles.Number, CultureInfo.InvariantCulture, out f_val))
                                         {
                                             numericUpDownSoundVelocity.Value = Math.Round(f_val, numericUpDownSoundVelocity.DecimalPlaces);
                                         }
@@ -944,7 +944,7 @@ namespace QUALABEX
                                 {
                                     if (dataHF.transducerFreq.Contains("."))
                                     {
-                                        if (Decimal.TryParse(dataHF.transducerFreq, out f_val))
+                                        if (Decimal.TryParse(dataHF.transducerFreq, NumberStyles.Number, CultureInfo.InvariantCulture, out f_val))
                                         {
                                             numericUpDownTransducerFreqHF.Value = Math.Round(f_val, numericUpDownTransducerFreqHF.DecimalPlaces);
                                         }
@@ -969,7 +969,7 @@ namespace QUALABEX
                                 {
                                     if (dataHF.pulseLen.Contains("."))
                                     {
-                                        if (Decimal.TryParse(dataHF.pulseLen, out f_val))
+                                        if (Decimal.TryParse(dataHF.pulseLen, NumberStyles.Number, CultureInfo.InvariantCulture, out f_val))
                                         {
                                             numericUpDownPulseLenHF.Value = Math.Round(f_val, numericUpDownPulseLenHF.DecimalPlaces);
                                         }
@@ -994,7 +994,7 @@ namespace QUALABEX
                                 {
                                     if (dataHF.blankingDist.Contains("."))
                                     {
-                                        if (Decimal.TryParse(dataHF.blankingDist, out f_val))
+                                        if (Decimal.TryParse(dataHF.blankingDist, NumberStyles.Number, CultureInfo.InvariantCulture, out f_val))
                                         {
                                             numericUpDownHFblanking.Value = Math.Round(f_val, numericUpDownHFblanking.DecimalPlaces);
                                         }
@@ -1019,7 +1019,7 @@ namespace QUALABEX
                                 {
                                     if (dataHF.detectionThreshold.Contains("."))
                                     {
-                                        if (Decimal.TryParse(dataHF.detectionThreshold, out f_val))
+                                        if (Decimal.TryParse(dataHF.detectionThreshold, NumberStyles.Number, CultureInfo.InvariantCulture, out f_val))
                                         {
                                             numericUpDownDetectionThresholdHF.Value = Math.Round(f_val, numericUpDownDetectionThresholdHF.DecimalPlaces);
                                         }
@@ -1044,7 +1044,7 @@ namespace QUALABEX
                                 {
                                     if (dataHF.gain.Contains("."))
                                     {
-                                        if (Decimal.TryParse(dataHF.gain, out f_val))
+                                        if (Decimal.TryParse(dataHF.gain, NumberStyles.Number, CultureInfo.InvariantCulture, out f_val))
                                         {
                                             numericUpDownGainHF.Value = Math.Round(f_val, numericUpDownGainHF.DecimalPlaces);
                                         }
@@ -1069,7 +1069,7 @@ namespace QUALABEX
                                 {
                                     if (dataHF.index.Contains("."))
                                     {
-                                        if (Decimal.TryParse(dataHF.index, out f_val))
+                                        if (Decimal.TryParse(dataHF.index, NumberStyles.Number, CultureInfo.InvariantCulture, out f_val))
                                         {
                                             numericUpDownHFindex.Value = Math.Round(f_val, numericUpDownHFindex.DecimalPlaces);
                                         }
@@ -1094,7 +1094,7 @@ namespace QUALABEX
                                 {
                                     if (dataHF.draft.Contains("."))
                                     {
-                                        if (Decimal.TryParse(dataHF.draft, out f_val))
+                                        if (Decimal.TryParse(dataHF.draft, NumberStyles.Number, CultureInfo.InvariantCulture, out f_val))
                                         {
                                             numericUpDownHFdraft.Value = Math.Round(f_val, numericUpDownHFdraft.DecimalPlaces);
                                         }
@@ -1258,7 +1258,7 @@ namespace QUALABEX
                                 {
                                     if (dataLF.transducerFreq.Contains("."))
                                     {
-                                        if (Decimal.TryParse(dataLF.transducerFreq, out f_val))
+                                        if (Decimal.TryParse(dataLF.transducerFreq, NumberStyles.Number, CultureInfo.InvariantCulture, out f_val))
                                         {
                                             numericUpDownTransducerFreqLF.Value = Math.Round(f_val, numericUpDownTransducerFreqLF.DecimalPlaces);
                                         }
@@ -1283,7 +1283,7 @@ namespace QUALABEX
                                 {
                                     if (dataLF.pulseLen.Contains("."))
                                     {
-                                        if (Decimal.TryParse(dataLF.pulseLen, out f_val))
+                                        if (Decimal.TryParse(dataLF.pulseLen, NumberStyles.Number, CultureInfo.InvariantCulture, out f_val))
                                         {
                                             numericUpDownPulseLenLF.Value = Math.Round(f_val, numericUpDownPulseLenLF.DecimalPlaces);
                                         }
@@ -1308,7 +1308,7 @@ namespace QUALABEX
                                 {
                                     if (dataLF.blankingDist.Contains("."))
                                     {
-                                        if (Decimal.TryParse(dataLF.blankingDist, out f_val))
+                                        if (Decimal.TryParse(dataLF.blankingDist, NumberStyles.Number, CultureInfo.InvariantCulture, out f_val))
                                         {
                                             numericUpDownLFblanking.Value = Math.Round(f_val, numericUpDownLFblanking.DecimalPlaces);
                                         }
@@ -1333,7 +1333,7 @@ namespace QUALABEX
                                 {
                                     if (dataLF.detectionThreshold.Contains("."))
                                     {
-                                        if (Decimal.TryParse(dataLF.detectionThreshold, out f_val))
+                                        if (Decimal.TryParse(dataLF.detectionThreshold, NumberStyles.Number, CultureInfo.InvariantCulture, out f_val))
                                         {
                                             numericUpDownDetectionThresholdLF.Value = Math.Round(f_val, numericUpDownDetectionThresholdLF.DecimalPlaces);
                                         }
@@ -1358,7 +1358,7 @@ namespace QUALABEX
                                 {
                                     if (dataLF.gain.Contains("."))
                                     {
-                                        if (Decimal.TryParse(dataLF.gain, out f_val))
+                                        if (Decimal.TryParse(dataLF.gain, NumberStyles.Number, CultureInfo.InvariantCulture, out f_val))
                                         {
                                             numericUpDownGainLF.Value = Math.Round(f_val, numericUpDownGainLF.DecimalPlaces);
                                         }
@@ -1383,7 +1383,7 @@ namespace QUALABEX
                                 {
                                     if (dataLF.index.Contains("."))
                                     {
-                                        if (Decimal.TryParse(dataLF.index, out f_val))
+                                        if (Decimal.TryParse(dataLF.index, NumberStyles.Number, CultureInfo.InvariantCulture, out f_val))
                                         {
                                             numericUpDownLFindex.Value = Math.Round(f_val, numericUpDownLFindex.DecimalPlaces);
                                         }
@@ -1408,7 +1408,7 @@ namespace QUALABEX
                                 {
                                     if (dataLF.draft.Contains("."))
                                     {
-                                        if (Decimal.TryParse(dataLF.draft, out f_val))
+                                        if (Decimal.TryParse(dataLF.draft, NumberStyles.Number, CultureInfo.InvariantCulture, out f_val))
                                         {
                                             numericUpDownLFdraft.Value = Math.Round(f_val, numericUpDownLFdraft.DecimalPlaces);
                                         }
@@ -1532,25 +1532,24 @@ namespace QUALABEX
                                 if (numericUpDownMaxDepth.Enabled)
                                 {
                                     // The value is rounded to the shown precision and formatted
-                                    // with the current culture, so the decimal separator in the
-                                    // stored string follows the PC's settings.
-                                    dataCommon.maxDepth = Math.Round(numericUpDownMaxDepth.Value, numericUpDownMaxDepth.DecimalPlaces).ToString();
+                                    // with a decimal point, as the unit writes its values.
+                                    dataCommon.maxDepth = Math.Round(numericUpDownMaxDepth.Value, numericUpDownMaxDepth.DecimalPlaces).ToString(CultureInfo.InvariantCulture);
                                 }
                                 if (numericUpDownPingPerSec.Enabled)
                                 {
-                                    dataCommon.pingPerSec = Math.Round(numericUpDownPingPerSec.Value, numericUpDownPingPerSec.DecimalPlaces).ToString();
+                                    dataCommon.pingPerSec = Math.Round(numericUpDownPingPerSec.Value, numericUpDownPingPerSec.DecimalPlaces).ToString(CultureInfo.InvariantCulture);
                                 }
                                 if (numericUpDownWaterTemp.Enabled)
                                 {
-                                    dataCommon.waterTemp = Math.Round(numericUpDownWaterTemp.Value, numericUpDownWaterTemp.DecimalPlaces).ToString();
+                                    dataCommon.waterTemp = Math.Round(numericUpDownWaterTemp.Value, numericUpDownWaterTemp.DecimalPlaces).ToString(CultureInfo.InvariantCulture);
                                 }
                                 if (numericUpDownSalinity.Enabled)
                                 {
-                                    dataCommon.salinity = Math.Round(numericUpDownSalinity.Value, numericUpDownSalinity.DecimalPlaces).ToString();
+                                    dataCommon.salinity = Math.Round(numericUpDownSalinity.Value, numericUpDownSalinity.DecimalPlaces).ToString(CultureInfo.InvariantCulture);
                                 }
                                 if (numericUpDownSoundVelocity.Enabled)
                                 {
-                                    dataCommon.soundVeloc = Math.Round(numericUpDownSoundVelocity.Value, numericUpDownSoundVelocity.DecimalPlaces).ToString();
+                                    dataCommon.soundVeloc = Math.Round(numericUpDownSoundVelocity.Value, numericUpDownSoundVelocity.DecimalPlaces).ToString(CultureInfo.InvariantCulture);
                                 }
                                 result = true;
                             }
@@ -1613,31 +1612,31 @@ namespace QUALABEX
 
                                 if (numericUpDownTransducerFreqHF.Enabled)
                                 {
-                                    dataHF.transducerFreq = Math.Round(numericUpDownTransducerFreqHF.Value, numericUpDownTransducerFreqHF.DecimalPlaces).ToString();
+                                    dataHF.transducerFreq = Math.Round(numericUpDownTransducerFreqHF.Value, numericUpDownTransducerFreqHF.DecimalPlaces).ToString(CultureInfo.InvariantCulture);
                                 }
                                 if (numericUpDownPulseLenHF.Enabled)
                                 {
-                                    dataHF.pulseLen = Math.Round(numericUpDownPulseLenHF.Value, numericUpDownPulseLenHF.DecimalPlaces).ToString();
+                                    dataHF.pulseLen = Math.Round(numericUpDownPulseLenHF.Value, numericUpDownPulseLenHF.DecimalPlaces).ToString(CultureInfo.InvariantCulture);
                                 }
                                 if (numericUpDownHFblanking.Enabled)
                                 {
-                                    dataHF.blankingDist = Math.Round(numericUpDownHFblanking.Value, numericUpDownHFblanking.DecimalPlaces).ToString();
+                                    dataHF.blankingDist = Math.Round(numericUpDownHFblanking.Value, numericUpDownHFblanking.DecimalPlaces).ToString(CultureInfo.InvariantCulture);
                                 }
                                 if (numericUpDownDetectionThresholdHF.Enabled)
                                 {
-                                    dataHF.detectionThreshold = Math.Round(numericUpDownDetectionThresholdHF.Value, numericUpDownDetectionThresholdHF.DecimalPlaces).ToString();
+                                    dataHF.detectionThreshold = Math.Round(numericUpDownDetectionThresholdHF.Value, numericUpDownDetectionThresholdHF.DecimalPlaces).ToString(CultureInfo.InvariantCulture);
                                 }
                                 if (numericUpDownGainHF.Enabled)
                                 {
-                                    dataHF.gain = Math.Round(numericUpDownGainHF.Value, numericUpDownGainHF.DecimalPlaces).ToString();
+                                    dataHF.gain = Math.Round(numericUpDownGainHF.Value, numericUpDownGainHF.DecimalPlaces).ToString(CultureInfo.InvariantCulture);
                                 }
                                 if (numericUpDownHFindex.Enabled)
                                 {
-                                    dataHF.index = Math.Round(numericUpDownHFindex.Value, numericUpDownHFindex.DecimalPlaces).ToString();
+                                    dataHF.index = Math.Round(numericUpDownHFindex.Value, numericUpDownHFindex.DecimalPlaces).ToString(CultureInfo.InvariantCulture);
                                 }
                                 if (numericUpDownHFdraft.Enabled)
                                 {
-                                    dataHF.draft = Math.Round(numericUpDownHFdraft.Value, numericUpDownHFdraft.DecimalPlaces).ToString();
+                                    dataHF.draft = Math.Round(numericUpDownHFdraft.Value, numericUpDownHFdraft.DecimalPlaces).ToString(CultureInfo.InvariantCulture);
                                 }
 
                                 result = true;
@@ -1701,31 +1700,31 @@ namespace QUALABEX
 
                                 if (numericUpDownTransducerFreqLF.Enabled)
                                 {
-                                    dataLF.transducerFreq = Math.Round(numericUpDownTransducerFreqLF.Value, numericUpDownTransducerFreqLF.DecimalPlaces).ToString();
+                                    dataLF.transducerFreq = Math.Round(numericUpDownTransducerFreqLF.Value, numericUpDownTransducerFreqLF.DecimalPlaces).ToString(CultureInfo.InvariantCulture);
                                 }
                                 if (numericUpDownPulseLenLF.Enabled)
                                 {
-                                    dataLF.pulseLen = Math.Round(numericUpDownPulseLenLF.Value, numericUpDownPulseLenLF.DecimalPlaces).ToString();
+                                    dataLF.pulseLen = Math.Round(numericUpDownPulseLenLF.Value, numericUpDownPulseLenLF.DecimalPlaces).ToString(CultureInfo.InvariantCulture);
                                 }
                                 if (numericUpDownLFblanking.Enabled)
                                 {
-                                    dataLF.blankingDist = Math.Round(numericUpDownLFblanking.Value, numericUpDownLFblanking.DecimalPlaces).ToString();
+                                    dataLF.blankingDist = Math.Round(numericUpDownLFblanking.Value, numericUpDownLFblanking.DecimalPlaces).ToString(CultureInfo.InvariantCulture);
                                 }
                                 if (numericUpDownDetectionThresholdLF.Enabled)
                                 {
-                                    dataLF.detectionThreshold = Math.Round(numericUpDownDetectionThresholdLF.Value, numericUpDownDetectionThresholdLF.DecimalPlaces).ToString();
+                                    dataLF.detectionThreshold = Math.Round(numericUpDownDetectionThresholdLF.Value, numericUpDownDetectionThresholdLF.DecimalPlaces).ToString(CultureInfo.InvariantCulture);
                                 }
                                 if (numericUpDownGainLF.Enabled)
                                 {
-                                    dataLF.gain = Math.Round(numericUpDownGainLF.Value, numericUpDownGainLF.DecimalPlaces).ToString();
+                                    dataLF.gain = Math.Round(numericUpDownGainLF.Value, numericUpDownGainLF.DecimalPlaces).ToString(CultureInfo.InvariantCulture);
                                 }
                                 if (numericUpDownLFindex.Enabled)
                                 {
-                                    dataLF.index = Math.Round(numericUpDownLFindex.Value, numericUpDownLFindex.DecimalPlaces).ToString();
+                                    dataLF.index = Math.Round(numericUpDownLFindex.Value, numericUpDownLFindex.DecimalPlaces).ToString(CultureInfo.InvariantCulture);
                                 }
                                 if (numericUpDownLFdraft.Enabled)
                                 {
-                                    dataLF.draft = Math.Round(numericUpDownLFdraft.Value, numericUpDownLFdraft.DecimalPlaces).ToString();
+                                    dataLF.draft = Math.Round(numericUpDownLFdraft.Value, numericUpDownLFdraft.DecimalPlaces).ToString(CultureInfo.InvariantCulture);
                                 }
 
                                 result = true;

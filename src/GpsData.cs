@@ -212,43 +212,42 @@ namespace QUALABEX
             if ((mySettings_list.Length - 1) > 0)
             {
                 Parser.parsingStrList(mySettings_list[0], out gpsEn, out gpsEn_list, null, ref error);
-                // The message ends with "/n" as written, not a line break.
-                if (error) err_msg.Add(string.Format("gpsEn parsing error: {0}/n", mySettings_list[0]));
+                if (error) err_msg.Add(string.Format("gpsEn parsing error: {0}\n", mySettings_list[0]));
                 else err_msg.Add(string.Empty);
                 num_values = 1;
             }
             if ((mySettings_list.Length - 1) > 1)
             {
                 Parser.parsingStrList(mySettings_list[1], out gpsSource, out gpsSource_list, null, ref error);
-                if (error) err_msg.Add(string.Format("gpsSource parsing error: {0}/n", mySettings_list[1]));
+                if (error) err_msg.Add(string.Format("gpsSource parsing error: {0}\n", mySettings_list[1]));
                 else err_msg.Add(string.Empty);
                 num_values = 2;
             }
             if ((mySettings_list.Length - 1) > 2)
             {
                 Parser.parsingStrList(mySettings_list[2], out gpsType, out gpsType_list, null, ref error);
-                if (error) err_msg.Add(string.Format("gpsType parsing error: {0}/n", mySettings_list[2]));
+                if (error) err_msg.Add(string.Format("gpsType parsing error: {0}\n", mySettings_list[2]));
                 else err_msg.Add(string.Empty);
                 num_values = 3;
             }
             if ((mySettings_list.Length - 1) > 3)
             {
                 Parser.parsingStrList(mySettings_list[3], out GGA, out GGA_list, null, ref error);
-                if (error) err_msg.Add(string.Format("GGA parsing error: {0}/n", mySettings_list[3]));
+                if (error) err_msg.Add(string.Format("GGA parsing error: {0}\n", mySettings_list[3]));
                 else err_msg.Add(string.Empty);
                 num_values = 4;
             }
             if ((mySettings_list.Length - 1) > 4)
             {
                 Parser.parsingStrList(mySettings_list[4], out VTG, out VTG_list, null, ref error);
-                if (error) err_msg.Add(string.Format("VTG parsing error: {0}/n", mySettings_list[4]));
+                if (error) err_msg.Add(string.Format("VTG parsing error: {0}\n", mySettings_list[4]));
                 else err_msg.Add(string.Empty);
                 num_values = 5;
             }
             if ((mySettings_list.Length - 1) > 5)
             {
                 Parser.parsingStrList(mySettings_list[5], out ZDA, out ZDA_list, null, ref error);
-                if (error) err_msg.Add(string.Format("ZDA parsing error: {0}/n", mySettings_list[5]));
+                if (error) err_msg.Add(string.Format("ZDA parsing error: {0}\n", mySettings_list[5]));
                 else err_msg.Add(string.Empty);
                 num_values = 6;
             }
@@ -258,42 +257,42 @@ namespace QUALABEX
                 // unless Parser clears it, so one bad line can mark the following ones as errors.
                 error = false;
                 Parser.parsingStrList(mySettings_list[6], out GST, out GST_list, null, ref error);
-                if (error) err_msg.Add(string.Format("GST parsing error: {0}/n", mySettings_list[6]));
+                if (error) err_msg.Add(string.Format("GST parsing error: {0}\n", mySettings_list[6]));
                 else err_msg.Add(string.Empty);
                 num_values = 7;
             }
             if ((mySettings_list.Length - 1) > 7)
             {
                 Parser.parsingStrList(mySettings_list[7], out GSV, out GSV_list, null, ref error);
-                if (error) err_msg.Add(string.Format("GSV parsing error: {0}/n", mySettings_list[7]));
+                if (error) err_msg.Add(string.Format("GSV parsing error: {0}\n", mySettings_list[7]));
                 else err_msg.Add(string.Empty);
                 num_values = 8;
             }
             if ((mySettings_list.Length - 1) > 8)
             {
                 Parser.parsingStrList(mySettings_list[8], out RMC, out RMC_list, null, ref error);
-                if (error) err_msg.Add(string.Format("RMC parsing error: {0}/n", mySettings_list[8]));
+                if (error) err_msg.Add(string.Format("RMC parsing error: {0}\n", mySettings_list[8]));
                 else err_msg.Add(string.Empty);
                 num_values = 9;
             }
             if ((mySettings_list.Length - 1) > 9)
             {
                 Parser.parsingStrList(mySettings_list[9], out GLL, out GLL_list, null, ref error);
-                if (error) err_msg.Add(string.Format("GLL parsing error: {0}/n", mySettings_list[9]));
+                if (error) err_msg.Add(string.Format("GLL parsing error: {0}\n", mySettings_list[9]));
                 else err_msg.Add(string.Empty);
                 num_values = 10;
             }
             if ((mySettings_list.Length - 1) > 10)
             {
                 Parser.parsingStrList(mySettings_list[10], out GSA, out GSA_list, null, ref error);
-                if (error) err_msg.Add(string.Format("GSA parsing error: {0}/n", mySettings_list[10]));
+                if (error) err_msg.Add(string.Format("GSA parsing error: {0}\n", mySettings_list[10]));
                 else err_msg.Add(string.Empty);
                 num_values = 11;
             }
             if ((mySettings_list.Length - 1) > 11)
             {
                 Parser.parsingStrList(mySettings_list[11], out RAW, out RAW_list, null, ref error);
-                if (error) err_msg.Add(string.Format("RAW parsing error: {0}/n", mySettings_list[11]));
+                if (error) err_msg.Add(string.Format("RAW parsing error: {0}\n", mySettings_list[11]));
                 else err_msg.Add(string.Empty);
                 num_values = 12;
             }
@@ -310,14 +309,14 @@ namespace QUALABEX
             if ((mySettings_list.Length - 1) > 14)
             {
                 Parser.parsingStrList(mySettings_list[14], out gpsIntBaud, out gpsIntBaud_list, null, ref error);
-                if (error) err_msg.Add(string.Format("gpsIntBaud parsing error: {0}/n", mySettings_list[14]));
+                if (error) err_msg.Add(string.Format("gpsIntBaud parsing error: {0}\n", mySettings_list[14]));
                 else err_msg.Add(string.Empty);
                 num_values = 15;
             }
             if ((mySettings_list.Length - 1) > 15)
             {
                 Parser.parsingStrList(mySettings_list[15], out gpsExtBaud, out gpsExtBaud_list, null, ref error);
-                if (error) err_msg.Add(string.Format("gpsExtBaud parsing error: {0}/n", mySettings_list[15]));
+                if (error) err_msg.Add(string.Format("gpsExtBaud parsing error: {0}\n", mySettings_list[15]));
                 else err_msg.Add(string.Empty);
                 num_values = 16;
             }
@@ -326,7 +325,7 @@ namespace QUALABEX
                 Parser.parsingIntRange(mySettings_list[16], out gpsMaskRange,
                     out gpsMaskRange_low, out gpsMaskRange_high, out gpsMaskRange_inc,
                     out gpsMaskRange_units, 1, ref error);
-                if (error) err_msg.Add(string.Format("gpsMaskRange parsing error: {0}/n", mySettings_list[16]));
+                if (error) err_msg.Add(string.Format("gpsMaskRange parsing error: {0}\n", mySettings_list[16]));
                 else err_msg.Add(string.Empty);
                 num_values = 17;
             }
@@ -335,7 +334,7 @@ namespace QUALABEX
                 Parser.parsingDoubleRange(mySettings_list[17], out gpsAntHeightRange,
                     out gpsAntHeightRange_low, out gpsAntHeightRange_high,
                     out gpsAntHeightRange_inc, out gpsAntHeight_units, gpsAntHeightRange_inc_def, ref error);
-                if (error) err_msg.Add(string.Format("gpsAntHeightRange parsing error: {0}/n", mySettings_list[17]));
+                if (error) err_msg.Add(string.Format("gpsAntHeightRange parsing error: {0}\n", mySettings_list[17]));
                 else err_msg.Add(string.Empty);
                 num_values = 18;
             }
@@ -354,7 +353,7 @@ namespace QUALABEX
             if ((mySettings_list.Length - 1) > 20)
             {
                 Parser.parsingStrList(mySettings_list[20], out novatelGlide, out novatelGlide_list, null, ref error);
-                if (error) err_msg.Add(string.Format("novatelGlide parsing error: {0}/n", mySettings_list[20]));
+                if (error) err_msg.Add(string.Format("novatelGlide parsing error: {0}\n", mySettings_list[20]));
                 else err_msg.Add(string.Empty);
                 num_values = 21;
             }
@@ -533,22 +532,16 @@ namespace QUALABEX
                 dataToSend[2] = 0x55;
             }
 
-            // These assignments run for every id, so the bytes set above in either branch are
-            // replaced by the single-byte length and 0x55.
             dataToSend[0] = 0x7F;
-            // The length byte counts the text plus 5 header bytes. A cast to byte keeps only the
-            // low 8 bits, so text longer than 250 chars wraps, e.g. 260 + 5 = 265 gives 9.
-            dataToSend[1] = (byte)(frame.Length + 5);
-            dataToSend[2] = 0x55;
             dataToSend[3] = 0x87;
             dataToSend[4] = id;
             int local_counter;
             // Each char is cut to its low byte, so only single-byte characters come through as-is.
             // The multi-byte "°" unit is not part of this text unless a value line contains it.
             for (local_counter = 0; local_counter < frame.Length; local_counter++) dataToSend[5 + local_counter] = (byte)(frame.ToCharArray()[local_counter]);
-            // The CRC covers dataToSend[1] for (length - 1) bytes, i.e. from the length byte up to
-            // the last text byte, and depends on the truncated length byte written above.
-            dataToSend[5 + local_counter] = Utility.calculateCRC(dataToSend, 1, (byte)(dataToSend[1] - 1)); /* CRC from modBusAddress(1) */
+            // The CRC covers (length - 1) bytes from dataToSend[1], i.e. from the length byte up to
+            // the last text byte, whichever length form was written above.
+            dataToSend[5 + local_counter] = Utility.calculateCRC(dataToSend, 1, frame.Length + 4); /* CRC from modBusAddress(1) */
             dataToSend[5 + local_counter + 1] = 0x7E;
 
             return frame.Length + 7;

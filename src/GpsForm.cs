@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -607,7 +608,7 @@ namespace QUALABEX
                                 // remaining controls as they are.
                                 if (data.gpsMaskRange.Contains("."))
                                 {
-                                    if (decimal.TryParse(data.gpsMaskRange, out dec_val))
+                                    if (decimal.TryParse(data.gpsMaskRange, NumberStyles.Number, CultureInfo.InvariantCulture, out dec_val))
                                         numericUpDownMask.Value = Math.Round(dec_val, this.numericUpDownMask.DecimalPlaces);
                                     else
                                         return false;
@@ -629,7 +630,7 @@ namespace QUALABEX
                             {
                                 if (data.gpsAntHeightRange.Contains("."))
                                 {
-                                    if (decimal.TryParse(data.gpsAntHeightRange, out dec_val))
+                                    if (decimal.TryParse(data.gpsAntHeightRange, NumberStyles.Number, CultureInfo.InvariantCulture, out dec_val))
                                         numericUpDownHeight.Value = Math.Round(dec_val, this.numericUpDownHeight.DecimalPlaces);
                                     else
                                         return false;
@@ -889,12 +890,12 @@ namespace QUALABEX
 
 
                         // Disabled spinners never write back, so a value that was never loaded
-                        // stays as stored. The result is formatted with the current culture, the
-                        // same way TryParse reads it.
+                        // stays as stored. The result is formatted with a decimal point, the same
+                        // way TryParse reads it.
                         if (numericUpDownMask.Enabled)
-                            data.gpsMaskRange = Math.Round(numericUpDownMask.Value, this.numericUpDownMask.DecimalPlaces).ToString();
+                            data.gpsMaskRange = Math.Round(numericUpDownMask.Value, this.numericUpDownMask.DecimalPlaces).ToString(CultureInfo.InvariantCulture);
                         if (numericUpDownHeight.Enabled)
-                            data.gpsAntHeightRange = Math.Round(numericUpDownHeight.Value, this.numericUpDownHeight.DecimalPlaces).ToString();
+                            data.gpsAntHeightRange = Math.Round(numericUpDownHeight.Value, this.numericUpDownHeight.DecimalPlaces).ToString(CultureInfo.InvariantCulture);
                         return true;
                     }
                     catch (Exception)

@@ -328,8 +328,8 @@ namespace QUALABEX
 
         #region  handleTCPdata
         /// <summary>
-        /// Runs for each received TCP chunk. It appends the chunk to dataToProcess and then tries
-        /// to decode a frame. The buffer holds 1026 bytes, so once the pointer passes 1025 the
+        /// Runs for each received TCP chunk. It appends the chunk to dataToProcess byte by byte
+        /// and tries to decode a frame after each. The buffer holds 1026 bytes, so once the pointer passes 1025 the
         /// partial frame is dropped and accumulation starts over at zero.
         /// </summary>
         private void handleTCPdata(byte[] data, int len)
@@ -350,9 +350,11 @@ namespace QUALABEX
                     dataToProcessPointer = 0;
                     return;
                 }
-            }
 
-            processedReceivedBytes();
+                // Each byte is offered as it arrives, so a frame is decoded the moment it is
+                // whole and the bytes of a frame behind it in the same chunk are kept.
+                processedReceivedBytes();
+            }
         }
         #endregion
 
@@ -402,6 +404,7 @@ namespace QUALABEX
             }
             else
             {
+                dataToProcessPointer = 0;
                 Invoke(new DelegateMsgText(labelMsgText), "Connection Error (CRC)");
                 return;
             }
@@ -422,19 +425,20 @@ namespace QUALABEX
             // compared with the byte stored at offset length.
             if (dataToProcess[length] != Utility.calculateCRC(dataToProcess, 1, (length - 1)))
             {
+                dataToProcessPointer = 0;
                 Invoke(new DelegateMsgText(labelMsgText), "Connection Error (CRC)");
                 return;
             }
 
             if (dataToProcess[length + 1] != Utility.FULLQ)
             {
+                dataToProcessPointer = 0;
                 Invoke(new DelegateMsgText(labelMsgText), "Connection Error (Packet)");
                 return;
             }
 
-            // The buffer is reset only after the prefix, length, checksum and end byte have all
-            // been validated. From here on the bytes are read in place, before the next chunk
-            // overwrites them.
+            // The frame is whole and valid; a failed check above drops the bytes as well. From
+            // here on the bytes are read in place, before the next byte overwrites them.
             dataToProcessPointer = 0;
 
 

@@ -102,7 +102,7 @@ namespace QUALABEX
                 Parser.parsingStrList(numberOfVariables[0], out serialBaud, out serialBaud_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("serialBaud parsing error: {0}/n", numberOfVariables[0]));
+                    err_msg.Add(string.Format("serialBaud parsing error: {0}\n", numberOfVariables[0]));
                 }
                 else
                 {
@@ -116,7 +116,7 @@ namespace QUALABEX
                 Parser.parsingStrList(numberOfVariables[1], out blueTooth, out blueTooth_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("blueTooth parsing error: {0}/n", numberOfVariables[1]));
+                    err_msg.Add(string.Format("blueTooth parsing error: {0}\n", numberOfVariables[1]));
                 }
                 else
                 {
@@ -130,7 +130,7 @@ namespace QUALABEX
                 Parser.parsingStrList(numberOfVariables[2], out ethernet, out ethernet_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("ethernet parsing error: {0}/n", numberOfVariables[2]));
+                    err_msg.Add(string.Format("ethernet parsing error: {0}\n", numberOfVariables[2]));
                 }
                 else
                 {
@@ -158,7 +158,7 @@ namespace QUALABEX
                 Parser.parsingStrList(numberOfVariables[5], out realTimeFormat, out realTimeFormat_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("realTimeFormat parsing error: {0}/n", numberOfVariables[5]));
+                    err_msg.Add(string.Format("realTimeFormat parsing error: {0}\n", numberOfVariables[5]));
                 }
                 else
                 {
@@ -172,7 +172,7 @@ namespace QUALABEX
                 Parser.parsingStrList(numberOfVariables[6], out posTimePrefix, out posTimePrefix_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("posTimePrefix parsing error: {0}/n", numberOfVariables[6]));
+                    err_msg.Add(string.Format("posTimePrefix parsing error: {0}\n", numberOfVariables[6]));
                 }
                 else
                 {
@@ -279,10 +279,10 @@ namespace QUALABEX
                 dataToSend[5 + i] = (byte)(config.ToCharArray()[i]);
             }
 
-            // The CRC is taken from offset 1 using the length byte minus one as the count. For a
+            // The CRC is taken from offset 1 using the length minus one as the count. For a
             // 10-character payload, the length is 15 and the count is 14, ending at the last
             // payload byte.
-            dataToSend[5 + i] = Utility.calculateCRC(dataToSend, 1, dataToSend[1] - 1); //Calculo del CRC8
+            dataToSend[5 + i] = Utility.calculateCRC(dataToSend, 1, config.Length + 4); //Calculo del CRC8
             dataToSend[5 + i + 1] = 0x7E;
 
             // The total is the payload plus five header bytes, one CRC byte and one end byte. For

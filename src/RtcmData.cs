@@ -216,7 +216,7 @@ namespace QUALABEX
                 Parser.parsingStrList(numberOfVariables[0], out rtcmSource, out rtcmSource_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("rtcmSource parsing error: {0}/n", numberOfVariables[0]));
+                    err_msg.Add(string.Format("rtcmSource parsing error: {0}\n", numberOfVariables[0]));
                 }
                 else
                 {
@@ -233,7 +233,7 @@ namespace QUALABEX
                 Parser.parsingStrList(numberOfVariables[1], out rtcmVersion, out rtcmVersion_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("rtcmVersion parsing error: {0}/n", numberOfVariables[1]));
+                    err_msg.Add(string.Format("rtcmVersion parsing error: {0}\n", numberOfVariables[1]));
                 }
                 else
                 {
@@ -262,7 +262,7 @@ namespace QUALABEX
                 Parser.parsingStrList(numberOfVariables[4], out rtcmExtBaud, out rtcmExtBaud_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("rtcmExtBaud parsing error: {0}/n", numberOfVariables[4]));
+                    err_msg.Add(string.Format("rtcmExtBaud parsing error: {0}\n", numberOfVariables[4]));
                 }
                 else
                 {
@@ -288,7 +288,7 @@ namespace QUALABEX
                 Parser.parsingDoubleRange(numberOfVariables[6], out marinestarFreq, out marinestarFreq_low, out marinestarFreq_high, out marinestarFreq_inc, marinestarFreq_inc_def, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("marinestarFreq parsing error: {0}/n", numberOfVariables[6]));
+                    err_msg.Add(string.Format("marinestarFreq parsing error: {0}\n", numberOfVariables[6]));
                 }
                 else
                 {
@@ -302,7 +302,7 @@ namespace QUALABEX
                 Parser.parsingStrList(numberOfVariables[7], out marinestarBaud, out marinestarBaud_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("marinestarBaud parsing error: {0}/n", numberOfVariables[7]));
+                    err_msg.Add(string.Format("marinestarBaud parsing error: {0}\n", numberOfVariables[7]));
                 }
                 else
                 {
@@ -318,7 +318,7 @@ namespace QUALABEX
                 Parser.parsingDoubleRange(numberOfVariables[8], out internalRadioFreq, out internalRadioFreq_low, out internalRadioFreq_high, out internalRadioFreq_inc, internalRadioFreq_inc_def, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("internalRadioFreq parsing error: {0}/n", numberOfVariables[8]));
+                    err_msg.Add(string.Format("internalRadioFreq parsing error: {0}\n", numberOfVariables[8]));
                 }
                 else
                 {
@@ -332,7 +332,7 @@ namespace QUALABEX
                 Parser.parsingStrList(numberOfVariables[9], out internalRadioSpacing, out internalRadioSpacing_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("internalRadioSpacing parsing error: {0}/n", numberOfVariables[9]));
+                    err_msg.Add(string.Format("internalRadioSpacing parsing error: {0}\n", numberOfVariables[9]));
                 }
                 else
                 {
@@ -347,7 +347,7 @@ namespace QUALABEX
                 Parser.parsingStrList(numberOfVariables[10], out internalRadioCompat, out internalRadioCompat_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("internalRadioCompat parsing error: {0}/n", numberOfVariables[10]));
+                    err_msg.Add(string.Format("internalRadioCompat parsing error: {0}\n", numberOfVariables[10]));
                 }
                 else
                 {
@@ -369,7 +369,7 @@ namespace QUALABEX
                 Parser.parsingStrList(numberOfVariables[12], out terrastarAutoManual, out terrastarAutoManual_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("terrastarAutoManual parsing error: {0}/n", numberOfVariables[12]));
+                    err_msg.Add(string.Format("terrastarAutoManual parsing error: {0}\n", numberOfVariables[12]));
                 }
                 else
                 {
@@ -384,7 +384,7 @@ namespace QUALABEX
                 Parser.parsingStrList(numberOfVariables[13], out terrastarManualChannel, out terrastarManualChannel_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("terrastarManualChannel parsing error: {0}/n", numberOfVariables[13]));
+                    err_msg.Add(string.Format("terrastarManualChannel parsing error: {0}\n", numberOfVariables[13]));
                 }
                 else
                 {
@@ -399,7 +399,7 @@ namespace QUALABEX
                 Parser.parsingStrList(numberOfVariables[14], out atlasAutoManual, out atlasAutoManual_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("atlasAutoManual parsing error: {0}/n", numberOfVariables[14]));
+                    err_msg.Add(string.Format("atlasAutoManual parsing error: {0}\n", numberOfVariables[14]));
                 }
                 else
                 {
@@ -414,7 +414,7 @@ namespace QUALABEX
                 Parser.parsingDoubleRange(numberOfVariables[15], out atlasFreq, out atlasFreq_low, out atlasFreq_high, out atlasFreq_inc, atlasFreq_inc_def, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("atlasFreq parsing error: {0}/n", numberOfVariables[15]));
+                    err_msg.Add(string.Format("atlasFreq parsing error: {0}\n", numberOfVariables[15]));
                 }
                 else
                 {
@@ -428,7 +428,7 @@ namespace QUALABEX
                 Parser.parsingStrList(numberOfVariables[16], out atlasBaud, out atlasBaud_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("atlasBaud parsing error: {0}/n", numberOfVariables[16]));
+                    err_msg.Add(string.Format("atlasBaud parsing error: {0}\n", numberOfVariables[16]));
                 }
                 else
                 {
@@ -445,7 +445,7 @@ namespace QUALABEX
                 Parser.parsingStrList(numberOfVariables[17], out rtcmSteadyline, out rtcmSteadylineEn_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("rtcmSteadyline parsing error: {0}/n", numberOfVariables[17]));
+                    err_msg.Add(string.Format("rtcmSteadyline parsing error: {0}\n", numberOfVariables[17]));
                 }
                 else
                 {
@@ -461,7 +461,7 @@ namespace QUALABEX
                 Parser.parsingIntRange(numberOfVariables[18], out rtcmSteadylinePeriod, out rtcmSteadylinePeriod_low, out rtcmSteadylinePeriod_high, out rtcmSteadylinePeriod_inc, rtcmSteadylinePeriod_inc_def, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("rtcmSteadylinePeriod parsing error: {0}/n", numberOfVariables[18]));
+                    err_msg.Add(string.Format("rtcmSteadylinePeriod parsing error: {0}\n", numberOfVariables[18]));
                 }
                 else
                 {
@@ -641,10 +641,10 @@ namespace QUALABEX
                 // is therefore expected to be single-byte text.
                 dataToSend[5 + i] = (byte)(config.ToCharArray()[i]);
             }
-            // The CRC call starts after the 0x7F start byte and passes the length byte minus one.
+            // The CRC call starts after the 0x7F start byte and passes the length minus one.
             // With a length of 25, that is offset 1 and count 24, which reaches the last payload
             // byte at index 24.
-            dataToSend[5 + i] = Utility.calculateCRC(dataToSend, 1, dataToSend[1] - 1); //Calculo del CRC8
+            dataToSend[5 + i] = Utility.calculateCRC(dataToSend, 1, config.Length + 4); //Calculo del CRC8
             dataToSend[5 + i + 1] = 0x7E;
 
             // The total is the length value plus the CRC and end bytes. For a 20-character payload

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Threading;
@@ -330,7 +331,7 @@ namespace QUALABEX
         {
             if (value.Length == 0) { return true; }
             decimal d;
-            if (!decimal.TryParse(value, out d)) { return false; }
+            if (!decimal.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out d)) { return false; }
             box.Value = Math.Round(d, box.DecimalPlaces);
             box.Enabled = true;
             return true;
@@ -342,7 +343,7 @@ namespace QUALABEX
         private static void takeNumeric(NumericUpDown box, ref string value)
         {
             if (box.Enabled)
-                value = Math.Round(box.Value, box.DecimalPlaces).ToString();
+                value = Math.Round(box.Value, box.DecimalPlaces).ToString(CultureInfo.InvariantCulture);
         }
 
         private static void showText(TextBox box, string value)

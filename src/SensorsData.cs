@@ -89,11 +89,10 @@ namespace QUALABEX {
 
             // Split for remaning params
             if(lines.Length-1 > 0) {
-                // tmpErr is passed by ref and never cleared, so one failed line marks every field
-                // after it as an error too.
+                // Parser clears tmpErr on each call, so each field reports its own line.
                 Parser.parsingStrList(lines[0], out heaveEn, out HeaveEn_list, null, ref tmpErr);
                 if(tmpErr) {
-                    err_msg.Add(String.Format("heaveEn parsing error: {0}/n", lines[0]));
+                    err_msg.Add(String.Format("heaveEn parsing error: {0}\n", lines[0]));
                 } else {
                     err_msg.Add("");
                 }
@@ -104,7 +103,7 @@ namespace QUALABEX {
             if(lines.Length-1 > 1) {
                 Parser.parsingStrList(lines[1], out heaveBaud, out HeaveBaud_list, null, ref tmpErr);
                 if(tmpErr) {
-                    err_msg.Add(String.Format("heaveBaud parsing error: {0}/n", lines[1]));
+                    err_msg.Add(String.Format("heaveBaud parsing error: {0}\n", lines[1]));
                 } else {
                     err_msg.Add("");
                 }
@@ -113,7 +112,7 @@ namespace QUALABEX {
             if(lines.Length-1 > 2) {
                 Parser.parsingStrList(lines[2], out tideEn, out TideEn_list, null, ref tmpErr);
                 if(tmpErr) {
-                    err_msg.Add(String.Format("tideEn parsing error: {0}/n", lines[2]));
+                    err_msg.Add(String.Format("tideEn parsing error: {0}\n", lines[2]));
                 } else {
                     err_msg.Add("");
                 }
@@ -122,7 +121,7 @@ namespace QUALABEX {
             if(lines.Length-1 > 3) {
                 Parser.parsingStrList(lines[3], out tideBaud, out TideBaud_list, null, ref tmpErr);
                 if(tmpErr) {
-                    err_msg.Add(String.Format("tideBaud parsing error: {0}/n", lines[3]));
+                    err_msg.Add(String.Format("tideBaud parsing error: {0}\n", lines[3]));
                 } else {
                     err_msg.Add("");
                 }
@@ -131,7 +130,7 @@ namespace QUALABEX {
             if(lines.Length-1 > 4) {
                 Parser.parsingStrList(lines[4], out compassEn, out CompassEn_list, null, ref tmpErr);
                 if(tmpErr) {
-                    err_msg.Add(String.Format("compassEn parsing error: {0}/n", lines[4]));
+                    err_msg.Add(String.Format("compassEn parsing error: {0}\n", lines[4]));
                 } else {
                     err_msg.Add("");
                 }
@@ -141,7 +140,7 @@ namespace QUALABEX {
             if(lines.Length-1 > 5) {
                 Parser.parsingStrList(lines[5], out compassBaud, out CompassBaud_list, null, ref tmpErr);
                 if(tmpErr) {
-                    err_msg.Add(String.Format("compassBaud parsing error: {0}/n", lines[5]));
+                    err_msg.Add(String.Format("compassBaud parsing error: {0}\n", lines[5]));
                 } else {
                     err_msg.Add("");
                 }
@@ -202,8 +201,7 @@ namespace QUALABEX {
 
             int i = 0;
 
-            // The two length bytes set here are always overwritten just below, so this id gets the
-            // same one-byte length as every other id.
+            // This id gets a 16-bit little-endian length, the others one length byte and 0x55.
             if(id == 161) {
                 int L_lo = (tmpStr.Length + 5) & 0x00FF;
                 int L_hi = ((tmpStr.Length + 5) & 0xFF00) >> 8;
@@ -215,9 +213,6 @@ namespace QUALABEX {
             }
 
             dataToSend[0] = 0x7F;
-            // The length byte counts the payload plus 5 and wraps above 255.
-            dataToSend[1] = (byte)(tmpStr.Length + 5);
-            dataToSend[2] = (byte)(0x55);
 
             dataToSend[3] = (byte)(0x87);
             // Byte 4 carries the id taken from the last reply, so a frame built before any reply
@@ -232,7 +227,7 @@ namespace QUALABEX {
 
             // The CRC starts at offset 1 and covers length-1 bytes, ending just before the CRC
             // byte.
-            dataToSend[5 + i] = Utility.calculateCRC(dataToSend, 1, dataToSend[1] - 1);
+            dataToSend[5 + i] = Utility.calculateCRC(dataToSend, 1, tmpStr.Length + 4);
             dataToSend[5 + i + 1] = (byte)(0x7E);
 
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Linq;
 using System.Text;
@@ -58,9 +59,8 @@ namespace QUALABEX {
                             vals[1] = vals[1].Trim();
                         }
 
-                        // float.TryParse uses the current culture, so a reply written with a
-                        // decimal point may fail on a machine that uses a comma.
-                        if((vals.Length > 1) && float.TryParse(vals[1], out tmpVal)){
+                        // The unit writes its values with a decimal point, whatever the PC's culture.
+                        if((vals.Length > 1) && float.TryParse(vals[1], NumberStyles.Float, CultureInfo.InvariantCulture, out tmpVal)){
                             sys_voltage = tmpVal;
                         }
                     }
@@ -74,7 +74,7 @@ namespace QUALABEX {
                             vals[1] = vals[1].Trim();
                         }
 
-                        if((vals.Length > 1) && float.TryParse(vals[1], out tmpVal)) {
+                        if((vals.Length > 1) && float.TryParse(vals[1], NumberStyles.Float, CultureInfo.InvariantCulture, out tmpVal)) {
                             inp_voltage = tmpVal;
                         }
                     }
@@ -88,7 +88,7 @@ namespace QUALABEX {
                             vals[1] = vals[1].Trim();
                         }
 
-                        if((vals.Length > 1) && float.TryParse(vals[1], out tmpVal)) {
+                        if((vals.Length > 1) && float.TryParse(vals[1], NumberStyles.Float, CultureInfo.InvariantCulture, out tmpVal)) {
                             bat_voltage = tmpVal;
                         }
                     }
@@ -104,7 +104,7 @@ namespace QUALABEX {
                             vals[1] = vals[1].Trim();
                         }
 
-                        if((vals.Length > 1) && float.TryParse(vals[1], out tmpVal)) {
+                        if((vals.Length > 1) && float.TryParse(vals[1], NumberStyles.Float, CultureInfo.InvariantCulture, out tmpVal)) {
                             bat_temp = tmpVal;
                         }
                     }
@@ -118,7 +118,7 @@ namespace QUALABEX {
                             vals[1] = vals[1].Trim();
                         }
 
-                        if((vals.Length > 1) && float.TryParse(vals[1], out tmpVal)) {
+                        if((vals.Length > 1) && float.TryParse(vals[1], NumberStyles.Float, CultureInfo.InvariantCulture, out tmpVal)) {
                             int_temp = tmpVal;
                         }
                     }
@@ -131,7 +131,7 @@ namespace QUALABEX {
                             vals[1] = vals[1].Trim();
                         }
 
-                        if((vals.Length > 1) && float.TryParse(vals[1], out tmpVal)) {
+                        if((vals.Length > 1) && float.TryParse(vals[1], NumberStyles.Float, CultureInfo.InvariantCulture, out tmpVal)) {
                             bat_charge = tmpVal;
                         }
                     }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Linq;
 
@@ -56,9 +57,8 @@ namespace QUALABEX {
             variable = variable.Substring(0, variable.Length-2);
             float val;
             try {
-                // Single.Parse uses the current culture, so "0.2" may fail where a comma is the
-                // decimal mark.
-                val = Single.Parse(variable);
+                // The value is read with a decimal point, whatever the PC's culture.
+                val = Single.Parse(variable, CultureInfo.InvariantCulture);
             } catch(Exception) {
                 return false;
             }
@@ -311,12 +311,12 @@ namespace QUALABEX {
             return true;
         }
         /// <summary>
-        /// Double.Parse is culture-sensitive and accepts exponent forms such as "1e3"; NaN fails
+        /// Double.Parse reads a decimal point and accepts exponent forms such as "1e3"; NaN fails
         /// both comparisons and is accepted.
         /// </summary>
         public bool checkDoubleRange(string variable, double min, double max) {
             try {
-                double num = Double.Parse(variable);
+                double num = Double.Parse(variable, CultureInfo.InvariantCulture);
                 if(num < min) {
                     return false;
                 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
@@ -25,16 +26,16 @@ namespace QUALABEX
                 if (!str.Contains('['))
                 {
                     double d;
-                    if (Double.TryParse(str, out d))
+                    if (Double.TryParse(str, NumberStyles.Float, CultureInfo.InvariantCulture, out d))
                     {
                         if (d >= minimum_def && d <= maximum_def)
                         {
-                            value = d.ToString();
+                            value = d.ToString(CultureInfo.InvariantCulture);
                             return true;
                         }
                         else
                         {
-                            value = minimum_def.ToString();
+                            value = minimum_def.ToString(CultureInfo.InvariantCulture);
                             range_err = true;
                             return true;
                         }
@@ -63,12 +64,12 @@ namespace QUALABEX
                     {
                         if (d >= minimum_def && d <= maximum_def)
                         {
-                            value = d.ToString();
+                            value = d.ToString(CultureInfo.InvariantCulture);
                             return true;
                         }
                         else
                         {
-                            value = minimum_def.ToString();
+                            value = minimum_def.ToString(CultureInfo.InvariantCulture);
                             range_err = true;
                             return true;
                         }
@@ -110,15 +111,15 @@ namespace QUALABEX
                         String[] strlist2 = strlist[1].Split(new Char[] { ',' });
                         if (strlist2.Length > 3)
                         {
-                            if (!Double.TryParse(strlist2[0], out minimum)) return false;
-                            if (!Double.TryParse(strlist2[1], out maximum)) return false;
-                            if (!Double.TryParse(strlist2[2], out inc)) return false;
+                            if (!Double.TryParse(strlist2[0], NumberStyles.Float, CultureInfo.InvariantCulture, out minimum)) return false;
+                            if (!Double.TryParse(strlist2[1], NumberStyles.Float, CultureInfo.InvariantCulture, out maximum)) return false;
+                            if (!Double.TryParse(strlist2[2], NumberStyles.Float, CultureInfo.InvariantCulture, out inc)) return false;
                             double d;
-                            if (Double.TryParse(strlist[0], out d))
+                            if (Double.TryParse(strlist[0], NumberStyles.Float, CultureInfo.InvariantCulture, out d))
                             {
                                 if (d >= minimum && d <= maximum)
                                 {
-                                    value = d.ToString();
+                                    value = d.ToString(CultureInfo.InvariantCulture);
                                     units = strlist2[3].Trim();
                                     return true;
                                 }
@@ -127,7 +128,7 @@ namespace QUALABEX
                                     // An out-of-range value is replaced by the minimum and still
                                     // reported as success. For example, "12 [0,10,1]" yields value
                                     // "0" with range_err set.
-                                    value = minimum.ToString();
+                                    value = minimum.ToString(CultureInfo.InvariantCulture);
                                     units = strlist2[3].Trim();
                                     range_err = true;
                                     return true;
@@ -137,20 +138,20 @@ namespace QUALABEX
                         }
                         else if (strlist2.Length > 2)
                         {
-                            if (!Double.TryParse(strlist2[0], out minimum)) return false;
-                            if (!Double.TryParse(strlist2[1], out maximum)) return false;
-                            if (!Double.TryParse(strlist2[2], out inc)) return false;
+                            if (!Double.TryParse(strlist2[0], NumberStyles.Float, CultureInfo.InvariantCulture, out minimum)) return false;
+                            if (!Double.TryParse(strlist2[1], NumberStyles.Float, CultureInfo.InvariantCulture, out maximum)) return false;
+                            if (!Double.TryParse(strlist2[2], NumberStyles.Float, CultureInfo.InvariantCulture, out inc)) return false;
                             double d;
-                            if (Double.TryParse(strlist[0], out d))
+                            if (Double.TryParse(strlist[0], NumberStyles.Float, CultureInfo.InvariantCulture, out d))
                             {
                                 if (d >= minimum && d <= maximum)
                                 {
-                                    value = d.ToString();
+                                    value = d.ToString(CultureInfo.InvariantCulture);
                                     return true;
                                 }
                                 else
                                 {
-                                    value = minimum.ToString();
+                                    value = minimum.ToString(CultureInfo.InvariantCulture);
                                     range_err = true;
                                     return true;
                                 }
@@ -166,9 +167,9 @@ namespace QUALABEX
                     // Without brackets the value is its own range (min = max = value) and inc
                     // keeps inc_def.
                     double d;
-                    if (Double.TryParse(str, out d))
+                    if (Double.TryParse(str, NumberStyles.Float, CultureInfo.InvariantCulture, out d))
                     {
-                        value = d.ToString();
+                        value = d.ToString(CultureInfo.InvariantCulture);
                         minimum = d;
                         maximum = d;
                         return true;
@@ -199,20 +200,20 @@ namespace QUALABEX
                         String[] strlist2 = strlist[1].Split(new Char[] { ',' });
                         if (strlist2.Length > 2)
                         {
-                            if (!Double.TryParse(strlist2[0], out minimum)) return false;
-                            if (!Double.TryParse(strlist2[1], out maximum)) return false;
-                            if (!Double.TryParse(strlist2[2], out inc)) return false;
+                            if (!Double.TryParse(strlist2[0], NumberStyles.Float, CultureInfo.InvariantCulture, out minimum)) return false;
+                            if (!Double.TryParse(strlist2[1], NumberStyles.Float, CultureInfo.InvariantCulture, out maximum)) return false;
+                            if (!Double.TryParse(strlist2[2], NumberStyles.Float, CultureInfo.InvariantCulture, out inc)) return false;
                             double d;
-                            if (Double.TryParse(strlist[0], out d))
+                            if (Double.TryParse(strlist[0], NumberStyles.Float, CultureInfo.InvariantCulture, out d))
                             {
                                 if (d >= minimum && d <= maximum)
                                 {
-                                    value = d.ToString();
+                                    value = d.ToString(CultureInfo.InvariantCulture);
                                     return true;
                                 }
                                 else
                                 {
-                                    value = minimum.ToString();
+                                    value = minimum.ToString(CultureInfo.InvariantCulture);
                                     range_err = true;
                                     return true;
                                 }
@@ -226,9 +227,9 @@ namespace QUALABEX
                 else
                 {
                     double d;
-                    if (Double.TryParse(str, out d))
+                    if (Double.TryParse(str, NumberStyles.Float, CultureInfo.InvariantCulture, out d))
                     {
-                        value = d.ToString();
+                        value = d.ToString(CultureInfo.InvariantCulture);
                         minimum = d;
                         maximum = d;
                         return true;
@@ -270,13 +271,13 @@ namespace QUALABEX
                             {
                                 if (d >= minimum && d <= maximum)
                                 {
-                                    value = d.ToString();
+                                    value = d.ToString(CultureInfo.InvariantCulture);
                                     units = strlist2[3].Trim();
                                     return true;
                                 }
                                 else
                                 {
-                                    value = minimum.ToString();
+                                    value = minimum.ToString(CultureInfo.InvariantCulture);
                                     units = strlist2[3].Trim();
                                     range_err = true;
                                     return true;
@@ -294,12 +295,12 @@ namespace QUALABEX
                             {
                                 if (d >= minimum && d <= maximum)
                                 {
-                                    value = d.ToString();
+                                    value = d.ToString(CultureInfo.InvariantCulture);
                                     return true;
                                 }
                                 else
                                 {
-                                    value = minimum.ToString();
+                                    value = minimum.ToString(CultureInfo.InvariantCulture);
                                     range_err = true;
                                     return true;
                                 }
@@ -315,7 +316,7 @@ namespace QUALABEX
                     int d;
                     if (Int32.TryParse(str, out d))
                     {
-                        value = d.ToString();
+                        value = d.ToString(CultureInfo.InvariantCulture);
                         minimum = d;
                         maximum = d;
                         return true;
@@ -351,12 +352,12 @@ namespace QUALABEX
                             {
                                 if (d >= minimum && d <= maximum)
                                 {
-                                    value = d.ToString();
+                                    value = d.ToString(CultureInfo.InvariantCulture);
                                     return true;
                                 }
                                 else
                                 {
-                                    value = minimum.ToString();
+                                    value = minimum.ToString(CultureInfo.InvariantCulture);
                                     range_err = true;
                                     return true;
                                 }
@@ -372,7 +373,7 @@ namespace QUALABEX
                     int d;
                     if (Int32.TryParse(str, out d))
                     {
-                        value = d.ToString();
+                        value = d.ToString(CultureInfo.InvariantCulture);
                         minimum = d;
                         maximum = d;
                         return true;

@@ -113,6 +113,37 @@ namespace QUALABEX.Tests
             program.Ui(() => window.Hide());
         }
 
+        /// <summary>
+        /// On a PC whose culture writes a decimal comma, the unit's values (decimal point) are
+        /// read as they are, and an applied fraction goes out with a point.
+        /// </summary>
+        [Fact]
+        public void FractionalValueGoesOutWithADecimalPointOnACommaPc()
+        {
+            var comma = new System.Globalization.CultureInfo("de-DE");
+            var before = program.Ui(() => Thread.CurrentThread.CurrentCulture);
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = comma;
+            program.Ui(() => Thread.CurrentThread.CurrentCulture = comma);
+            try
+            {
+                Form window = Open("toolStripButtonES_Click", "esForm", "numericUpDownWaterTemp");
+                decimal shown = program.Ui(() => Control<NumericUpDown>(window, "numericUpDownWaterTemp").Value);
+                Assert.Equal(15.0m, shown);
+                Edit(window, "numericUpDownWaterTemp");
+                sent.Clear();
+                program.Click(Control<Button>(window, "buttonApplyCommon"));
+                Assert.True(Poll(() => sent.Any(f => f[3] == 0x87 && f[4] == 0x93)));
+                string text = System.Text.Encoding.ASCII.GetString(sent.Last(f => f[3] == 0x87 && f[4] == 0x93));
+                Assert.Contains("\r\n15.1\r\n", text);
+                program.Ui(() => window.Hide());
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.DefaultThreadCurrentCulture = null;
+                program.Ui(() => Thread.CurrentThread.CurrentCulture = before);
+            }
+        }
+
         [Fact]
         public void DepthPickedInTheDepthDialogIsStored()
         {

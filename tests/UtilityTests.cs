@@ -37,6 +37,35 @@ namespace QUALABEX.Tests
             Assert.False(Utility.isVersionEqualOrHigher("3.x.0", "3.2.0"));
         }
 
+        /// <summary>
+        /// A settings block whose text is over 250 characters, here through a long serial number,
+        /// goes out with the 16-bit length and a CRC over the whole frame.
+        /// </summary>
+        [Fact]
+        public void LongSettingsFrameCarriesItsWholeLengthAndCrc()
+        {
+            string serial = "SN-" + new string('0', 250);
+            var errors = new List<string>();
+            var gps = new GpsData();
+            gps.updateValues(Topic.CFGU, Lines("ENABLE [DISABLE,ENABLE]", "INTERNAL [INTERNAL,EXTERNAL]", "GPS [GPS]",
+                "1HZ [OFF,1HZ]", "1HZ [OFF,1HZ]", "1HZ [OFF,1HZ]", "OFF [OFF,1HZ]", "OFF [OFF,1HZ]", "OFF [OFF,1HZ]",
+                "OFF [OFF,1HZ]", "OFF [OFF,1HZ]", "ON [OFF,ON]", "OFF [OFF,ON]", "OFF [OFF,ON]", "115200 [9600,115200]",
+                "115200 [9600,115200]", "10 [0,45,1,°]", "2.00 [0,100,0.01,m]", "127.0.0.1", serial), errors);
+            var rtcm = new RtcmData();
+            rtcm.updateValues(0x82, Lines("NONE [NONE,EXTERNAL]", "V3 [V2,V3]", "NONE", "NONE", "38400 [9600,38400]", serial), errors);
+
+            foreach (Func<byte[], int> make in new Func<byte[], int>[] { f => gps.makeFrame(ref f), f => rtcm.makeFrame(ref f) })
+            {
+                var frame = new byte[1100];
+                int size = make(frame);
+                int length = frame[1] | frame[2] << 8;
+                Assert.True(size > 260);
+                Assert.Equal(size - 2, length);
+                Assert.Equal(Utility.calculateCRC(frame, 1, length - 1), frame[length]);
+                Assert.Equal(Utility.FULLQ, frame[length + 1]);
+            }
+        }
+
         [Fact]
         public void BadCrcFrameIsNotTaken()
         {
@@ -46,9 +75,12 @@ namespace QUALABEX.Tests
             frame[frame.Length - 2] ^= 0xFF;
             program.Unit.Send(frame);
             Assert.False(ProgramFixture.WaitFor(() => gps.getUpdateFlag(), 500));
-            // Frames after it wait behind the bad one until the buffer runs over; a new link
-            // starts clean.
-            Private.Set(program.Parent, "dataToProcessPointer", 0);
+
+            // The bad frame is dropped, so the good frame after it is taken.
+            frame[frame.Length - 2] ^= 0xFF;
+            program.Unit.Send(frame);
+            Assert.True(ProgramFixture.WaitFor(() => gps.getUpdateFlag()));
+            program.Ui(() => gps.setUpdateFlag(false));
         }
 
         [Fact]
