@@ -128,8 +128,8 @@ namespace QUALABEX
                     if (this.line_bytes != line_bytes)
                     {
                         // A new line length starts a fresh empty ring, and the slot taken above
-                        // belonged to the old semaphore.
-                        init_block_of_lines(line_bytes);
+                        // belonged to the old semaphore. The reader copies under the same lock.
+                        lock (lockObj) init_block_of_lines(line_bytes);
                         // Takes a slot from the new free_lines so its count matches the slot
                         // written below; it cannot block because the new ring is empty.
                         free_lines.Wait(0);
@@ -159,6 +159,8 @@ namespace QUALABEX
                 catch (Exception ex)
                 {
                     Console.WriteLine(ex.ToString());
+                    // The slot taken above is given back, as no line was queued in it.
+                    free_lines.Release();
                     res = false;
                 }
             }
@@ -187,17 +189,18 @@ namespace QUALABEX
             // inside the lock.
             if (isInit && ready_lines.AvailableWaitHandle.WaitOne(timeout_ms))
             {
-                // Reads at most MAX_BULK_LINES per call; headers needs that many entries and lines
-                // needs MAX_BULK_LINES*line_bytes bytes.
-                int n_lines = Math.Min(MAX_BULK_LINES, ready_lines.CurrentCount);
-
-                num_lines = n_lines;
-                str_bytes = line_bytes;
-
                 try
                 {
                     lock (lockObj)
                     {
+                        // Reads at most MAX_BULK_LINES per call; headers needs that many entries
+                        // and lines needs MAX_BULK_LINES*line_bytes bytes. Counted under the lock,
+                        // as the writer starts a new ring of another line length under it.
+                        int n_lines = Math.Min(MAX_BULK_LINES, ready_lines.CurrentCount);
+
+                        num_lines = n_lines;
+                        str_bytes = line_bytes;
+
                         for (int i = 0; i < n_lines; i++)
                         {
                             // Does not block here, because only this reader decrements ready_lines

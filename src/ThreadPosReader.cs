@@ -229,26 +229,39 @@ namespace QUALABEX
                 SetRunning();
                 // Each new run begins with recording off until enable_rec is called again.
                 SetRecDisabled();
+                bool receiving = false;
                 while (!Stopping)
                 {
-                    receiveDone.Reset();
-                    socket.BeginReceive(ReceiveCallback, state);
+                    // After a timeout the receive begun before stays pending and is waited on
+                    // again, so only one receive at a time fills state.buffer.
+                    if (!receiving)
+                    {
+                        receiveDone.Reset();
+                        socket.BeginReceive(ReceiveCallback, state);
+                        receiving = true;
+                    }
                     // A 5 s wait with no datagram is reported as a connection error and the loop
                     // continues, so a stop request is seen within 5 s.
                     if (receiveDone.WaitOne(5000))
                     {
+                        receiving = false;
                         if (state.buffer.Length > 0)
                         {
-                            if (RecEnabled)
+                            // Recording is turned off under the same lock, so the file is not
+                            // closed while a datagram is written to it.
+                            lock (stopLock)
                             {
-                                if (fs.CanWrite)
+                                if (RecEnabled)
                                 {
-                                    fs.Write(state.buffer, 0, state.buffer.Length);
-                                    len_async.Invoke(fs.Length);
-                                }
-                                else
-                                {
-                                    msg2_async.Invoke("File error");
+                                    if (fs.CanWrite)
+                                    {
+                                        fs.Write(state.buffer, 0, state.buffer.Length);
+                                        len_async.Invoke(fs.Length);
+                                    }
+                                    else
+                                    {
+                                        msg2_async.Invoke("File error");
+                                    }
                                 }
                             }
                             // Status text is decoded as ASCII, whether or not it was recorded.

@@ -113,6 +113,9 @@ namespace QUALABEX
                     if (IPAddress.TryParse(ip_address, out ip))
                     {
                         IPEndPoint ep = new IPEndPoint(ip, port);
+                        // Marked running at once, so a second start before the thread runs
+                        // starts no second reader on the same file.
+                        SetRunning();
                         thread.Start(ep);
                     }
                     else
@@ -147,8 +150,8 @@ namespace QUALABEX
             try
             {
                 SetRunning();
-                // Outer loop: each pass makes a new socket and connection, so after any error the
-                // client tries again.
+                // Outer loop: each pass makes a new socket and connection, so after a connection
+                // error the client tries again.
                 while (!Stopping)
                 {
                     try

@@ -201,14 +201,22 @@ namespace QUALABEX
                     socketEx = false;
 
                     SetRunning();
+                    bool receiving = false;
                     while (!Stopping)
                     {
-                        receiveDone.Reset();
-                        socket.BeginReceive(ReceiveCallback, state);
+                        // After a timeout the receive begun before stays pending and is waited on
+                        // again, so only one receive at a time fills state.buffer.
+                        if (!receiving)
+                        {
+                            receiveDone.Reset();
+                            socket.BeginReceive(ReceiveCallback, state);
+                            receiving = true;
+                        }
                         // A timeout is not an error here; the loop only checks for a stop request
                         // again.
                         if (receiveDone.WaitOne(5000))
                         {
+                            receiving = false;
                             if (state.buffer.Length > 0)
                             {
                                 writeToBuf(state.buffer);
@@ -449,7 +457,7 @@ namespace QUALABEX
             }
             dest.TideCorrection = src.TideCorrection;
             // depth offset includes heave and tide correction
-            dest.DepthCorrected = (int)src.Depth - src.Heave - src.TideCorrection;
+            dest.DepthCorrected = (int)src.Depth - dest.Heave - src.TideCorrection;
             dest.NumSamples = src.NumSamples;
             dest.SampleBytes = src.SampleBytes;
             dest.SamplingFreq = (int)src.SamplingFreq;
@@ -498,7 +506,7 @@ namespace QUALABEX
             }
             dest.TideCorrection = 0;
             // depth offset includes heave
-            dest.DepthCorrected = (int)src.Depth - src.Heave;
+            dest.DepthCorrected = (int)src.Depth - dest.Heave;
             dest.NumSamples = src.NumSamples;
             dest.SampleBytes = src.SampleBytes;
             dest.SamplingFreq = (int)src.SamplingFreq;

@@ -45,9 +45,9 @@ namespace QUALABEX.Tests
         /// <summary>
         /// A line as the unit sends it: the 8-byte id, then big-endian fields at the "#CEE"
         /// offsets ("#MK3" has no tide correction at 46, so its last three fields come 4 earlier),
-        /// Control 4 (heave given), one byte per sample.
+        /// Control 4 (heave given) unless told otherwise, one byte per sample.
         /// </summary>
-        static byte[] Line(string id, int index, int depth, int endOfScale, int scaleWidth, int heave, int tide)
+        static byte[] Line(string id, int index, int depth, int endOfScale, int scaleWidth, int heave, int tide, byte control = 4)
         {
             int size = id.StartsWith("#CEE") ? 58 : 54;
             var d = new byte[size + samples.Length];
@@ -56,7 +56,7 @@ namespace QUALABEX.Tests
             Put(d, 22, endOfScale, 2);
             Put(d, 24, scaleWidth, 2);
             Put(d, 30, index, 4);
-            d[38] = 4;
+            d[38] = control;
             Put(d, 40, heave, 2);
             if (size == 58) Put(d, 46, tide, 4);
             Put(d, size - 8, samples.Length, 2);
@@ -112,6 +112,11 @@ namespace QUALABEX.Tests
             Assert.Equal(30, line.Item1.TideCorrection);
             Assert.Equal(1450, line.Item1.DepthCorrected);
             Assert.Equal(samples, line.Item2);
+
+            // Without Control 4 the heave field holds no heave, and only the tide corrects.
+            Send(Line("#CEE-1-M", 7003, 1500, 25, 20, 20, 30, 0));
+            Assert.True(Arrives(hf, 7003));
+            Assert.Equal(1470, Newest(hf).Item1.DepthCorrected);
         }
 
         [Fact]
@@ -126,6 +131,10 @@ namespace QUALABEX.Tests
             Assert.Equal(2000, line.Item1.ScaleWidth);
             Assert.Equal(1520, line.Item1.DepthCorrected);
             Assert.Equal(samples, line.Item2);
+
+            Send(Line("#MK3-2-D", 7004, 1500, 250, 200, -20, 0, 0));
+            Assert.True(Arrives(lf, 7004));
+            Assert.Equal(1500, Newest(lf).Item1.DepthCorrected);
         }
 
         [Fact]
