@@ -534,6 +534,7 @@ namespace QUALABEX
             if (lockDataCommon.TryEnterWriteLock(500))
             {
                 bool result = false;
+                string notice = null;
                 try
                 {
                     //is it data?
@@ -556,7 +557,7 @@ namespace QUALABEX
                         {
                             // if Form visible => show error
                             if (Visible)
-                                MessageBox_Show("Notice, Error!!!\nCommon Settings not applied\n" + rangeErrList_common[0]);
+                                notice = "Notice, Error!!!\nCommon Settings not applied\n" + rangeErrList_common[0];
                             result = false;
                         }
                     }
@@ -566,6 +567,10 @@ namespace QUALABEX
                     }
                 }
                 finally { lockDataCommon.ExitWriteLock(); }
+                // Shown once the lock is released, so the box keeps no other user of the data
+                // waiting.
+                if (notice != null)
+                    MessageBox_Show(notice);
                 return result;
             }
             return false;
@@ -578,6 +583,7 @@ namespace QUALABEX
             if (lockDataHF.TryEnterWriteLock(500))
             {
                 bool result = false;
+                string notice = null;
                 try
                 {
                     //is it data?
@@ -594,7 +600,7 @@ namespace QUALABEX
                         {
                             // if Form visible => show error
                             if (Visible)
-                                MessageBox_Show("Notice, Error!!!\nHF Settings not applied\n" + rangeErrList_hf[0]);
+                                notice = "Notice, Error!!!\nHF Settings not applied\n" + rangeErrList_hf[0];
                             result = false;
                         }
                     }
@@ -604,6 +610,10 @@ namespace QUALABEX
                     }
                 }
                 finally { lockDataHF.ExitWriteLock(); }
+                // Shown once the lock is released, so the box keeps no other user of the data
+                // waiting.
+                if (notice != null)
+                    MessageBox_Show(notice);
                 return result;
             }
             return false;
@@ -616,6 +626,7 @@ namespace QUALABEX
             if (lockDataLF.TryEnterWriteLock(500))
             {
                 bool result = false;
+                string notice = null;
                 try
                 {
                     //is it data?
@@ -632,7 +643,7 @@ namespace QUALABEX
                         {
                             // if Form visible => show error
                             if (Visible)
-                                MessageBox_Show("Notice, Error!!!\nLF Settings not applied\n" + rangeErrList_lf[0]);
+                                notice = "Notice, Error!!!\nLF Settings not applied\n" + rangeErrList_lf[0];
                             result = false;
                         }
                     }
@@ -642,6 +653,10 @@ namespace QUALABEX
                     }
                 }
                 finally { lockDataLF.ExitWriteLock(); }
+                // Shown once the lock is released, so the box keeps no other user of the data
+                // waiting.
+                if (notice != null)
+                    MessageBox_Show(notice);
                 return result;
             }
             return false;
@@ -2542,6 +2557,7 @@ namespace QUALABEX
             depthDlg.onDepthApplied += d => picked = d;
             if (depthDlg.ShowDialog() == DialogResult.OK)
                 depthChanged(picked);
+            depthDlg.Dispose();
         }
         /// <summary>
         /// A depth picked in the dialog is applied and sent once the dialog has closed with Apply,

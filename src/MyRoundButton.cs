@@ -11,9 +11,13 @@ namespace QUALABEX
         {
             // Clipping Region to the ellipse gives a round shape and limits clicks to the inside
             // of the circle.
-            GraphicsPath grPath = new GraphicsPath();
-            grPath.AddEllipse(0, 0, ClientSize.Width, ClientSize.Height);
-            this.Region = new Region(grPath);
+            using (GraphicsPath grPath = new GraphicsPath())
+            {
+                grPath.AddEllipse(0, 0, ClientSize.Width, ClientSize.Height);
+                Region old = this.Region;
+                this.Region = new Region(grPath);
+                if (old != null) old.Dispose();
+            }
             base.OnPaint(e);
         }
     }

@@ -29,6 +29,9 @@ namespace QUALABEX
         void initLayout(TableLayoutPanel tableLayoutPanel, int rows)
         {
             tableLayoutPanel.SuspendLayout();
+            // The old labels are disposed, as Controls.Clear only removes them.
+            foreach (Label l in headers) l.Dispose();
+            foreach (Label l in values) l.Dispose();
             headers.Clear();
             values.Clear();
             tableLayoutPanel.Controls.Clear();

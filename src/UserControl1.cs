@@ -78,7 +78,8 @@ namespace QUALABEX
             {
                 context.MaximumBuffer = new Size(this.Width + 1, this.Height + 1);
                 if (grafx != null) { grafx.Dispose(); grafx = null; }
-                grafx = context.Allocate(this.CreateGraphics(), new Rectangle(0, 0, this.Width, this.Height));
+                using (Graphics g = this.CreateGraphics())
+                    grafx = context.Allocate(g, new Rectangle(0, 0, this.Width, this.Height));
                 grafx.Graphics.Clear(SystemColors.Window);
                 this.Refresh();
             }
@@ -109,16 +110,13 @@ namespace QUALABEX
                     Rectangle rect = new Rectangle(0, 0, data_width, data_height);
                     BitmapData bmpData = bitmap.LockBits(rect, ImageLockMode.WriteOnly, PixelFormat.Format8bppIndexed);
                     IntPtr ptr = bmpData.Scan0;
-                    int full_size_data = data_height * data_width;
                     // The ring is unrolled into chronological order. The count_str rows stored at
                     // the end of data go to the top of the bitmap, and the rest follow. For
                     // example, with data_height=5, width=1, count_str=2: data[3..4] are copied
-                    // first, then data[0..2].
-                    int offset_data = full_size_data - data_width * count_str;
-                    Marshal.Copy(data, offset_data, ptr, data_width * count_str);
-                    offset_data = 0;
-                    ptr = IntPtr.Add(ptr, data_width * count_str);
-                    Marshal.Copy(data, offset_data, ptr, full_size_data - data_width * count_str);
+                    // first, then data[0..2]. Each row starts at its bitmap stride, which pads a
+                    // width that is not a multiple of four.
+                    for (int row = 0; row < data_height; row++)
+                        Marshal.Copy(data, data_width * ((row + data_height - count_str) % data_height), IntPtr.Add(ptr, bmpData.Stride * row), data_width);
                     bitmap.UnlockBits(bmpData);
                     // A Format8bppIndexed bitmap gets a default system palette. The palette must
                     // be fetched, filled and assigned back, because editing Entries in place has
@@ -142,6 +140,7 @@ namespace QUALABEX
                     grafx.Graphics.ScaleTransform(1, hr);
                     grafx.Graphics.RotateTransform(90);
                     grafx.Graphics.DrawImage(bitmap, new Point(0, 0));
+                    bitmap.Dispose();
 
                     //Подписи меток
                     GraphicsPath pathCorr = new GraphicsPath();

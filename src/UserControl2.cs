@@ -36,7 +36,8 @@ namespace QUALABEX
             {
                 context.MaximumBuffer = new Size(this.Width + 1, this.Height + 1);
                 if (grafx != null) { grafx.Dispose(); grafx = null; }
-                grafx = context.Allocate(this.CreateGraphics(), new Rectangle(0, 0, this.Width, this.Height));
+                using (Graphics g = this.CreateGraphics())
+                    grafx = context.Allocate(g, new Rectangle(0, 0, this.Width, this.Height));
                 grafx.Graphics.Clear(SystemColors.Window);
                 this.Refresh();
             }

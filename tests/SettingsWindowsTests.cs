@@ -144,6 +144,22 @@ namespace QUALABEX.Tests
             }
         }
 
+        /// <summary>
+        /// A sounder block the window cannot read is noticed in a box, and the sounder data stays
+        /// free for its other users while the box is open.
+        /// </summary>
+        [Fact]
+        public void BadSounderBlockIsNoticedWithItsDataFree()
+        {
+            var es = (EchoSounderForm)Open("toolStripButtonES_Click", "esForm", "numericUpDownPingPerSec");
+            program.Parent.BeginInvoke((Action)(() => es.updateSettingsFromFileCommon(0x93, "deep\r\n")));
+            Form box = null;
+            Assert.True(ProgramFixture.WaitFor(() => (box = program.Ui(() => Application.OpenForms.Cast<Form>()
+                .FirstOrDefault(f => f.GetType().Name.Contains("MessageBox")))) != null));
+            try { Assert.True(es.setUpdateFlagCommon(false)); }
+            finally { program.Ui(() => { box.Close(); es.Hide(); }); }
+        }
+
         [Fact]
         public void DepthPickedInTheDepthDialogIsStored()
         {
