@@ -329,8 +329,8 @@ namespace QUALABEX
         #region  handleTCPdata
         /// <summary>
         /// Runs for each received TCP chunk. It appends the chunk to dataToProcess byte by byte
-        /// and tries to decode a frame after each. The buffer holds 1026 bytes, so once the pointer passes 1025 the
-        /// partial frame is dropped and accumulation starts over at zero.
+        /// and tries to decode a frame after each. The buffer holds 1026 bytes, so once the
+        /// pointer passes 1025 the partial frame is dropped and accumulation starts over at zero.
         /// </summary>
         private void handleTCPdata(byte[] data, int len)
         {
