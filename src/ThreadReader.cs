@@ -157,6 +157,9 @@ namespace QUALABEX
                 {
                     thread = new Thread(Run);
                     thread.IsBackground = true;
+                    // Marked running at once, so a second start before the thread runs starts
+                    // no second listener.
+                    SetRunning();
                     thread.Start(port);
                 }
             }
