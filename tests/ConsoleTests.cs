@@ -52,11 +52,15 @@ namespace QUALABEX.Tests
             }
         }
 
-        /// <summary>As the POS button does: init with the port, then show.</summary>
+        /// <summary>
+        /// As the POS button does: init with the port, then show; a first text is sent again until
+        /// the console shows it, so the reader is known to listen before the test sends.
+        /// </summary>
         void OpenPos()
         {
             program.Ui(() => { cons.init(posPort); cons.Show(); });
-            Assert.True(ProgramFixture.WaitFor(() => !ThreadPosReader.Stopped));
+            string first = "$GPGGA,first," + Guid.NewGuid() + "\r\n";
+            Assert.True(ProgramFixture.WaitFor(() => Shows(first, 500)));
         }
 
         string PosText()
@@ -64,12 +68,17 @@ namespace QUALABEX.Tests
             return program.Ui(() => ((TextBox)Private.Get(cons, "textBoxPos")).Text);
         }
 
-        /// <summary>Sends one datagram and waits until the console shows it.</summary>
-        void SendPos(string text)
+        /// <summary>Sends one datagram and waits up to ms until the console shows it.</summary>
+        bool Shows(string text, int ms)
         {
             byte[] b = Encoding.ASCII.GetBytes(text);
             sender.Send(b, b.Length, new IPEndPoint(IPAddress.Loopback, posPort));
-            Assert.True(ProgramFixture.WaitFor(() => PosText().Contains(text)));
+            return ProgramFixture.WaitFor(() => PosText().Contains(text), ms);
+        }
+
+        void SendPos(string text)
+        {
+            Assert.True(Shows(text, 5000));
         }
 
         void PosClick(string handler)

@@ -70,10 +70,23 @@ namespace QUALABEX.Tests
             using (var u = new UdpClient()) u.Send(datagram, datagram.Length, "127.0.0.1", port);
         }
 
+        /// <summary>Index of the next first line that Start sends, one of its own each time.</summary>
+        static int firstIndex = 8000;
+
+        /// <summary>
+        /// Starts the window's reader and sends a first line again until the window shows it, so
+        /// the reader is known to listen before the test sends.
+        /// </summary>
         void Start(EchoForm form)
         {
             program.Ui(() => form.start());
-            Assert.True(ProgramFixture.WaitFor(() => !ThreadReader.Stopped));
+            int index = ++firstIndex;
+            byte[] first = form == hf ? Line("#CEE-1-M", index, 1500, 25, 20, 0, 0) : Line("#MK3-2-D", index, 1500, 250, 200, 0, 0);
+            Assert.True(ProgramFixture.WaitFor(() =>
+            {
+                Send(first);
+                return ProgramFixture.WaitFor(() => Newest(form).Item1.Index == index, 500);
+            }));
         }
 
         int Count(EchoForm form) { return program.Ui(() => (int)Private.Get(form, "count_str")); }
