@@ -199,8 +199,8 @@ namespace QUALABEX {
             }
 
             dataToSend[0] = 0x7F;
-            // The length byte is the payload plus 5 and wraps above 255, which the 16 CRLF pairs
-            // and values reach sooner than the other frames.
+            // This layout has one length byte, the payload plus 5, which wraps above 255; the 16
+            // CRLF pairs and values reach that sooner than the other frames.
             dataToSend[1] = (byte)(tmpStr.Length + 5);
             dataToSend[2] = 0x55;
 
@@ -214,8 +214,8 @@ namespace QUALABEX {
 
 
             // The CRC covers offsets 1 through payload plus 4, which ends on the last payload
-            // byte.
-            dataToSend[5 + i] = Utility.calculateCRC(dataToSend, 1, dataToSend[1] - 1);
+            // byte, whatever the length byte holds.
+            dataToSend[5 + i] = Utility.calculateCRC(dataToSend, 1, tmpStr.Length + 4);
             dataToSend[5 + i + 1] = (byte)(0x7E);
 
 

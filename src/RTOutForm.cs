@@ -214,6 +214,7 @@ namespace QUALABEX
             if (lockData.TryEnterWriteLock(500))
             {
                 bool  rVal = false;
+                string notice = null;
                 try
                 {
                     if (id == PID_RTOUT || id == PID_ACTIVATE_RTOUT)
@@ -225,7 +226,7 @@ namespace QUALABEX
                         else
                         {
                             if (this.Visible)
-                                MessageBox_Show("Notice, Error!!!\nRT-OUT Settings not applied\n" + rangeErrList[0]);
+                                notice = "Notice, Error!!!\nRT-OUT Settings not applied\n" + string.Concat(rangeErrList);
 
                             rVal = false;
                         }
@@ -237,6 +238,10 @@ namespace QUALABEX
                 {
                     lockData.ExitWriteLock();
                 }
+                // Shown once the lock is released, so the box keeps no other user of the data
+                // waiting.
+                if (notice != null)
+                    MessageBox_Show(notice);
                 return rVal;
             }
             else

@@ -177,6 +177,7 @@ namespace QUALABEX
             if (this.lockData.TryEnterWriteLock(500))
             {
                 bool status = false;
+                string notice = null;
                 try
                 {
                     // Only ids 33 and 161 carry these sensor settings. Any other id returns false
@@ -196,10 +197,9 @@ namespace QUALABEX
                         {
                             if (this.Visible == true)
                             {
-                                // When updateValues fails, this assumes it left at least one entry
-                                // in rangeErrList. The notice is shown only while the dialog is
-                                // visible.
-                                this.MessageBox_Show("Notice, Error!!!\nRT-OUT Settings not applied\n" + rangeErrList[0]);
+                                // The notice gives every field's reason and is shown only while
+                                // the dialog is visible.
+                                notice = "Notice, Error!!!\nSensors Settings not applied\n" + string.Concat(rangeErrList);
                             }                            
                             status = false;
                         }
@@ -213,6 +213,10 @@ namespace QUALABEX
                 {
                     this.lockData.ExitWriteLock();
                 }
+                // Shown once the lock is released, so the box keeps no other user of the data
+                // waiting.
+                if (notice != null)
+                    this.MessageBox_Show(notice);
                 return status;
             }
             return false;
