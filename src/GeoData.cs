@@ -199,8 +199,8 @@ namespace QUALABEX {
             }
 
             dataToSend[0] = 0x7F;
-            // This layout has one length byte, the payload plus 5, which wraps above 255; the 16
-            // CRLF pairs and values reach that sooner than the other frames.
+            // The length byte is the payload plus 5 and wraps above 255, which the 16 CRLF pairs
+            // and values reach sooner than the other frames.
             dataToSend[1] = (byte)(tmpStr.Length + 5);
             dataToSend[2] = 0x55;
 
