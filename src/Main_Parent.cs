@@ -14,8 +14,8 @@ namespace QUALABEX
     public partial class main_parent : Form
     {
         #region variables
-        private int count1 = 0;
-        private int count2 = 0;
+        private int requestPassCount = 0;
+        private int ticksSinceRequest = 0;
         private string prevTime = "";
         private string statusBarMessage = "";
         private const int TIMER_TICK_TIME = 500;
@@ -217,15 +217,15 @@ namespace QUALABEX
                     break;
                 case EchoSounderForm.file_id_common:
                     esForm.setUpdateFlagCommon(false);
-                    esForm.changedCommon = true; ;
+                    esForm.changedCommon = true;
                     break;
                 case EchoSounderForm.file_id_hf:
                     esForm.setUpdateFlagHF(false);
-                    esForm.changedHF = true; ;
+                    esForm.changedHF = true;
                     break;
                 case EchoSounderForm.file_id_lf:
                     esForm.setUpdateFlagLF(false);
-                    esForm.changedLF = true; ;
+                    esForm.changedLF = true;
                     break;
                 case StatusForm.file_id:
                     statusForm.setUpdateFlag(false);
@@ -360,9 +360,9 @@ namespace QUALABEX
 
         #region processedReceivedBytes
         /// <summary>
-        /// Reassembles one frame from dataToProcess. Layout: byte 0 is the PRTCT prefix, bytes 1-2
+        /// Reassembles one frame from dataToProcess. Layout: byte 0 is the FRAME_START prefix, bytes 1-2
         /// carry the length, dataToProcess[length] holds the checksum and dataToProcess[length + 1]
-        /// the FULLQ end byte, so a whole frame is length + 2 bytes. The method returns early
+        /// the FRAME_END byte, so a whole frame is length + 2 bytes. The method returns early
         /// without clearing the buffer whenever more bytes may still arrive.
         /// </summary>
         private void processedReceivedBytes()
@@ -376,12 +376,12 @@ namespace QUALABEX
                 return;
 
             // check end byte
-            if (dataToProcess[dataToProcessPointer - 1] != Utility.FULLQ)
+            if (dataToProcess[dataToProcessPointer - 1] != Utility.FRAME_END)
                 return;
 
             // step1 ) simple TCP packet decode
             // prefix
-            if (dataToProcess[0] != Utility.PRTCT)
+            if (dataToProcess[0] != Utility.FRAME_START)
             {
                 dataToProcessPointer = 0;
                 Invoke(new DelegateMsgText(labelMsgText), "Connection Error (Packet)");
@@ -394,8 +394,7 @@ namespace QUALABEX
             // exactly 0xAA, byte 1 alone is the length. Any other byte 2 is rejected.
             if (dataToProcess[2] < 0x55)
             {
-                int i1 = dataToProcess[1];
-                length = ((dataToProcess[2] << 8) & 0xff00) | (i1 & 0xff);
+                length = ((dataToProcess[2] << 8) & 0xff00) | (dataToProcess[1] & 0xff);
 
             }
             else if (dataToProcess[2] == 0xaa)
@@ -430,7 +429,7 @@ namespace QUALABEX
                 return;
             }
 
-            if (dataToProcess[length + 1] != Utility.FULLQ)
+            if (dataToProcess[length + 1] != Utility.FRAME_END)
             {
                 dataToProcessPointer = 0;
                 Invoke(new DelegateMsgText(labelMsgText), "Connection Error (Packet)");
@@ -546,7 +545,7 @@ namespace QUALABEX
                     break;
 
                 case GpsForm.file_id:
-                case 129:
+                case Topic.CFGU:
                     retv = gpsForm.updateSettingsFromFile(msgID, seDataIn);
                     if (retv == false)
                         break;
@@ -621,19 +620,19 @@ namespace QUALABEX
         {
             toolStripStatusLabelMessage.Text = statusBarMessage;
 
-            // count2 counts 1..10. A request pass runs when Utility reports it is ready, or at the
+            // ticksSinceRequest counts 1..10. A request pass runs when Utility reports it is ready, or at the
             // latest on every tenth tick, so polling cannot stall for good if readiness is never
             // reported.
-            count2 = count2 >= 10 ? 0 : count2;
-            count2++;
+            ticksSinceRequest = ticksSinceRequest >= 10 ? 0 : ticksSinceRequest;
+            ticksSinceRequest++;
 
-            if (Utility.isReadyToSend() || count2 == 10)
+            if (Utility.isReadyToSend() || ticksSinceRequest == 10)
             {
-                count2 = 0;
-                // count1 cycles 1, 2, 1, 2 across request passes. It is used below to request
+                ticksSinceRequest = 0;
+                // requestPassCount cycles 1, 2, 1, 2 across request passes. It is used below to request
                 // status on every second pass only.
-                count1 = count1 >= 2 ? 0 : count1;
-                count1++;
+                requestPassCount = requestPassCount >= 2 ? 0 : requestPassCount;
+                requestPassCount++;
 
                 // The version block must arrive first. The software version picks which set of
                 // file IDs is requested for every other block.
@@ -724,18 +723,18 @@ namespace QUALABEX
 
                         if (gpsForm.getUpdateFlag() == false)
                         {
-                            Utility.SendCommandToEvlatec(Utility.Request, 129);
+                            Utility.SendCommandToEvlatec(Utility.Request, Topic.CFGU);
 
                             return;
                         }
 
                         if (gpsForm.changed == false)
                         {
-                            gpsForm.updateGUIFromSettings(129);
+                            gpsForm.updateGUIFromSettings(Topic.CFGU);
                             // if gpsPortNumber has a > 0 integer, enable rawGNSSConsole button else disable.   
-                            int outInt = -1;
+                            int gpsPortNumber = -1;
                             string gpsPort = gpsForm.getGpsPort();
-                            if (((gpsPort != null) && (gpsPort.Length > 0)) && (int.TryParse(gpsPort, out outInt)) && (outInt > 0))
+                            if (((gpsPort != null) && (gpsPort.Length > 0)) && (int.TryParse(gpsPort, out gpsPortNumber)) && (gpsPortNumber > 0))
                             {
                                 toolStripButtonRawConsole.Enabled = true;
                             }
@@ -786,66 +785,66 @@ namespace QUALABEX
                     {
                         if (displayForm.getUpdateFlag() == false)
                         {
-                            Utility.SendCommandToEvlatec(Utility.Request, 99);
+                            Utility.SendCommandToEvlatec(Utility.Request, DisplayForm.file_id);
 
                             return;
                         }
 
                         if (displayForm.changed == false)
                         {
-                            displayForm.updateGUIFromSettings(99);
+                            displayForm.updateGUIFromSettings(DisplayForm.file_id);
                         }
 
                         if (sensorsForm.getUpdateFlag() == false)
                         {
-                            Utility.SendCommandToEvlatec(Utility.Request, 33);
+                            Utility.SendCommandToEvlatec(Utility.Request, SensorsForm.file_id);
 
                             return;
                         }
 
                         if (sensorsForm.changed == false)
                         {
-                            sensorsForm.updateGUIFromSettings(33);
+                            sensorsForm.updateGUIFromSettings(SensorsForm.file_id);
                         }
 
                         if (rtoutForm.getUpdateFlag() == false)
                         {
-                            Utility.SendCommandToEvlatec(Utility.Request, 98);
+                            Utility.SendCommandToEvlatec(Utility.Request, RTOutForm.file_id);
 
                             return;
                         }
 
                         if (rtoutForm.changed == false)
                         {
-                            rtoutForm.updateGUIFromSettings(98);
+                            rtoutForm.updateGUIFromSettings(RTOutForm.file_id);
                         }
 
                         if (rtcmForm.getUpdateFlag() == false)
                         {
-                            Utility.SendCommandToEvlatec(Utility.Request, 2);
+                            Utility.SendCommandToEvlatec(Utility.Request, RtcmForm.file_id);
 
                             return;
                         }
 
                         if (rtcmForm.changed == false)
                         {
-                            rtcmForm.updateGUIFromSettings(2);
+                            rtcmForm.updateGUIFromSettings(RtcmForm.file_id);
                         }
 
                         if (gpsForm.getUpdateFlag() == false)
                         {
-                            Utility.SendCommandToEvlatec(Utility.Request, 1);
+                            Utility.SendCommandToEvlatec(Utility.Request, GpsForm.file_id);
 
                             return;
                         }
 
                         if (gpsForm.changed == false)
                         {
-                            gpsForm.updateGUIFromSettings(1);
+                            gpsForm.updateGUIFromSettings(GpsForm.file_id);
                             // if gpsPortNumber has a > 0 integer, enable rawGNSSConsole button else disable.   
-                            int outInt = -1;
+                            int gpsPortNumber = -1;
                             string gpsPort = gpsForm.getGpsPort();
-                            if (((gpsPort != null) && (gpsPort.Length > 0)) && (int.TryParse(gpsPort, out outInt)) && (outInt > 0))
+                            if (((gpsPort != null) && (gpsPort.Length > 0)) && (int.TryParse(gpsPort, out gpsPortNumber)) && (gpsPortNumber > 0))
                             {
                                 toolStripButtonRawConsole.Enabled = true;
                             }
@@ -857,38 +856,38 @@ namespace QUALABEX
 
                         if (esForm.getUpdateFlagCommon() == false)
                         {
-                            Utility.SendCommandToEvlatec(Utility.Request, 19);
+                            Utility.SendCommandToEvlatec(Utility.Request, EchoSounderForm.file_id_common);
 
                             return;
                         }
 
                         if (esForm.changedCommon == false)
                         {
-                            esForm.updateGUIFromSettingsCommon(19);
+                            esForm.updateGUIFromSettingsCommon(EchoSounderForm.file_id_common);
                         }
 
                         if (esForm.getUpdateFlagHF() == false)
                         {
-                            Utility.SendCommandToEvlatec(Utility.Request, 17);
+                            Utility.SendCommandToEvlatec(Utility.Request, EchoSounderForm.file_id_hf);
 
                             return;
                         }
 
                         if (esForm.changedHF == false)
                         {
-                            esForm.updateGUIFromSettingsHF(17);
+                            esForm.updateGUIFromSettingsHF(EchoSounderForm.file_id_hf);
                         }
 
                         if (esForm.getUpdateFlagLF() == false)
                         {
-                            Utility.SendCommandToEvlatec(Utility.Request, 18);
+                            Utility.SendCommandToEvlatec(Utility.Request, EchoSounderForm.file_id_lf);
 
                             return;
                         }
 
                         if (esForm.changedLF == false)
                         {
-                            esForm.updateGUIFromSettingsLF(18);
+                            esForm.updateGUIFromSettingsLF(EchoSounderForm.file_id_lf);
                         }
                     }
 
@@ -900,7 +899,7 @@ namespace QUALABEX
                         {
                             //Access the status screen infrequently to minimize latency impacts
                             //On Status Screen Data transmitted at 1Hz instead of 5Hz
-                            if (count1 == 2)
+                            if (requestPassCount == 2)
                             {
                                 Utility.SendCommandToEvlatec(Utility.Request, StatusForm.file_id);
                                 return;
@@ -1527,15 +1526,15 @@ namespace QUALABEX
                 string gpsPort = gpsForm.getGpsPort();
                 string gpsIP = gpsForm.getGpsIpAddress();
 
-                int outInt = -1;
+                int gpsPortNumber = -1;
                 IPAddress ipAddress;
 
                 // The raw console connects only when the GNSS port parses to a positive integer
                 // and the GNSS address parses as an IP address. Otherwise the window opens without
                 // a connection.
-                if ((int.TryParse(gpsPort, out outInt)) && (IPAddress.TryParse(gpsIP, out ipAddress)) && ( outInt > 0))
+                if ((int.TryParse(gpsPort, out gpsPortNumber)) && (IPAddress.TryParse(gpsIP, out ipAddress)) && ( gpsPortNumber > 0))
                 {
-                    consRawForm.init(gpsIP, outInt);
+                    consRawForm.init(gpsIP, gpsPortNumber);
                 }
             }
             else

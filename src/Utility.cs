@@ -46,8 +46,8 @@ namespace QUALABEX
     public static class Utility
     {
         #region frame constants
-        public const byte PRTCT = 0x7F;
-        public const byte FULLQ = 0x7E;
+        public const byte FRAME_START = 0x7F;
+        public const byte FRAME_END = 0x7E;
         /// <summary>
         /// Offsets in a received frame: the id, Ack or Nack at command, the payload from data.
         /// </summary>
@@ -55,7 +55,7 @@ namespace QUALABEX
         public const int data = 5;
         #endregion
 
-        #region chosen values (the first commit fixes none; the device stand-in uses the same)
+        #region protocol values (shared with the device stand-in)
         public const byte Ack = 0x06;
         public const byte Nack = 0x15;
         public const byte Request = 0x86;
@@ -203,7 +203,7 @@ namespace QUALABEX
                     while ((len = tcp.GetStream().Read(buffer, 0, buffer.Length)) > 0)
                     {
                         // A chunk ending in the end byte completes the reply that was waited for.
-                        if (buffer[len - 1] == FULLQ)
+                        if (buffer[len - 1] == FRAME_END)
                             waitingForReply = false;
                         ontcpReceivedByteEvent?.Invoke(buffer, len);
                     }
@@ -257,7 +257,7 @@ namespace QUALABEX
         /// </summary>
         public static void SendCommandToEvlatec(byte command, byte id)
         {
-            byte[] frame = { PRTCT, 5, 0x55, command, id, 0, FULLQ };
+            byte[] frame = { FRAME_START, 5, 0x55, command, id, 0, FRAME_END };
             frame[5] = calculateCRC(frame, 1, 4);
             send(frame, frame.Length);
         }

@@ -144,7 +144,7 @@ namespace QUALABEX.StandIn
                 buf.AddRange(chunk.Take(n));
                 while (buf.Count >= 3)
                 {
-                    int start = buf.IndexOf(Utility.PRTCT);
+                    int start = buf.IndexOf(Utility.FRAME_START);
                     buf.RemoveRange(0, start < 0 ? buf.Count : start);
                     if (buf.Count < 3)
                         break;
@@ -178,7 +178,7 @@ namespace QUALABEX.StandIn
         private static byte[] answer(byte[] f, int length)
         {
             byte nack = Utility.Nack;
-            if (f[length] != Utility.calculateCRC(f, 1, length - 1) || f[length + 1] != Utility.FULLQ)
+            if (f[length] != Utility.calculateCRC(f, 1, length - 1) || f[length + 1] != Utility.FRAME_END)
                 return frame(nack, "");
 
             byte op = f[3], id = f[4];
@@ -207,14 +207,14 @@ namespace QUALABEX.StandIn
             byte[] payload = latin1.GetBytes(text);
             int length = payload.Length + 5;
             var f = new byte[length + 2];
-            f[0] = Utility.PRTCT;
+            f[0] = Utility.FRAME_START;
             f[1] = (byte)length;
             f[2] = length < 256 ? (byte)0xAA : (byte)(length >> 8);
             f[3] = WRITE;
             f[4] = id;
             payload.CopyTo(f, 5);
             f[length] = Utility.calculateCRC(f, 1, length - 1);
-            f[length + 1] = Utility.FULLQ;
+            f[length + 1] = Utility.FRAME_END;
             return f;
         }
 

@@ -26,12 +26,12 @@ namespace QUALABEX.Tests
             Assert.True(ProgramFixture.WaitFor(() => Shown("labelLogging") == logging && Shown("labelTime") == time));
         }
 
-        /// <summary>One request pass of the timer (count2 at 9 makes the pass run without waiting
+        /// <summary>One request pass of the timer (ticksSinceRequest at 9 makes the pass run without waiting
         /// for a reply); returns the frame it sent.</summary>
         byte[] Tick()
         {
             program.Unit.Clear();
-            Private.Set(program.Parent, "count2", 9);
+            Private.Set(program.Parent, "ticksSinceRequest", 9);
             program.Call("timerTick_Tick", null, EventArgs.Empty);
             return program.Unit.Next();
         }

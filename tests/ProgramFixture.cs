@@ -216,14 +216,14 @@ namespace QUALABEX.Tests
             byte[] payload = Encoding.GetEncoding(28591).GetBytes(text);
             int length = payload.Length + 5;
             var frame = new byte[length + 2];
-            frame[0] = Utility.PRTCT;
+            frame[0] = Utility.FRAME_START;
             frame[1] = (byte)length;
             frame[2] = length < 256 ? (byte)0xAA : (byte)(length >> 8);
             frame[3] = 0x87;
             frame[4] = id;
             payload.CopyTo(frame, 5);
             frame[length] = Utility.calculateCRC(frame, 1, length - 1);
-            frame[length + 1] = Utility.FULLQ;
+            frame[length + 1] = Utility.FRAME_END;
             return frame;
         }
 

@@ -8,7 +8,7 @@ using Xunit;
 namespace QUALABEX.Tests
 {
     /// <summary>
-    /// The windows of the first commit (echo sounder, GNSS, RT output, sensors), viewer mode and
+    /// The settings windows (echo sounder, GNSS, RT output, sensors), viewer mode and
     /// link loss, with main_parent polling the device stand-in as its timer does.
     /// </summary>
     [Collection("Program")]

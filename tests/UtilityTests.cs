@@ -62,7 +62,7 @@ namespace QUALABEX.Tests
                 Assert.True(size > 260);
                 Assert.Equal(size - 2, length);
                 Assert.Equal(Utility.calculateCRC(frame, 1, length - 1), frame[length]);
-                Assert.Equal(Utility.FULLQ, frame[length + 1]);
+                Assert.Equal(Utility.FRAME_END, frame[length + 1]);
             }
         }
 
