@@ -216,7 +216,7 @@ namespace QUALABEX {
                 dataToSend[2] = (byte)(0x55);
             }
 
-            dataToSend[0] = 0x7F;
+            dataToSend[0] = Utility.FRAME_START;
 
             dataToSend[3] = (byte)(0x87);
             dataToSend[4] = id;
@@ -230,7 +230,7 @@ namespace QUALABEX {
             // The CRC covers the bytes from offset 1 for length-1 bytes; for a 10-character
             // payload that is 14 bytes, offsets 1 through 14, ending just before the CRC.
             dataToSend[5 + i] = Utility.calculateCRC(dataToSend, 1, tmpStr.Length + 4);
-            dataToSend[5 + i + 1] = (byte)(0x7E);
+            dataToSend[5 + i + 1] = Utility.FRAME_END;
 
 
             return tmpStr.Length + 7;

@@ -16,12 +16,12 @@ namespace QUALABEX
 
         private const string maxDepth_units_def = "m";
         private const int pingPerSec_low_def = 1;
-        private const int pingPerSec_high_def = (int)20;
-        private const int pingPerSec_inc_def = (int)1;
+        private const int pingPerSec_high_def = 20;
+        private const int pingPerSec_inc_def = 1;
 
         private const double waterTemp_low_def = 1.0;
-        private const double waterTemp_high_def = (double)35.0;
-        private const double waterTemp_inc_def = (double)0.1;
+        private const double waterTemp_high_def = 35.0;
+        private const double waterTemp_inc_def = 0.1;
         private const string waterTemp_units_def = "°C";
 
         /// <summary>
@@ -30,39 +30,39 @@ namespace QUALABEX
         /// </summary>
         private double soundVeloc_low_def = 1250;
         private double soundVeloc_high_def = 1850.0;
-        private const double soundVeloc_inc_def = (double)0.01;
+        private const double soundVeloc_inc_def = 0.01;
         private const string soundVeloc_units_def = "m/s";
 
 
-        private const double salinity_low_def = (double)0.05;
+        private const double salinity_low_def = 0.05;
         private const double salinity_high_def = (double)40;
-        private const double salinity_inc_def = (double)0.05;
+        private const double salinity_inc_def = 0.05;
         /// <summary>
         /// Counts how many of the ordered values the last updateValues parsed. getSize emits only
         /// that many, so the frame carries exactly the fields the device text supplied.
         /// </summary>
         private int num_values = 0;
 
-        public double maxDepth_low = (double)2.0;
-        public double maxDepth_high = (double)200;
-        public double maxDepth_inc = (double)0.01;
-        public int pingPerSec_low = 1;
-        public int pingPerSec_high = 20;
-        public int pingPerSec_inc = 1;
-        public double waterTemp_low = (double)1.0;
-        public double waterTemp_high = (double)35.0;
-        public double waterTemp_inc = (double)0.1;
+        public double maxDepth_low = maxDepth_low_def;
+        public double maxDepth_high = maxDepth_high_def;
+        public double maxDepth_inc = 0.01;
+        public int pingPerSec_low = pingPerSec_low_def;
+        public int pingPerSec_high = pingPerSec_high_def;
+        public int pingPerSec_inc = pingPerSec_inc_def;
+        public double waterTemp_low = waterTemp_low_def;
+        public double waterTemp_high = waterTemp_high_def;
+        public double waterTemp_inc = waterTemp_inc_def;
 
         public double soundVeloc_low = (double)1250;
         public double soundVeloc_high = (double)1850;
-        public double soundVeloc_inc = (double)0.001;
+        public double soundVeloc_inc = 0.001;
 
         public List<string> soundVeloc_mode_list = new List<string>();
         public List<string> sampleRate_list = new List<string>();
 
-        public double salinity_low = (double)0.05;
-        public double salinity_high = (double)40;
-        public double salinity_inc = (double)0.05;
+        public double salinity_low = salinity_low_def;
+        public double salinity_high = salinity_high_def;
+        public double salinity_inc = salinity_inc_def;
 
         /// <summary>
         /// These are the working values. resetToDefault overwrites them, and so does every call to
@@ -201,10 +201,9 @@ namespace QUALABEX
 
                 if (items.Length - 1 > 0)
                 {
-                    // The 1.0 passed here is the fallback step for max depth, and it matches
-                    // maxDepth_inc_def.
+                    // maxDepth_inc_def (1.0) is the fallback step for max depth.
                     if (!Parser.parsingDoubleRange(items[0], out maxDepth, out maxDepth_low, out maxDepth_high, out maxDepth_inc, out maxDepth_units, 
-                        1.0, ref parseError))
+                        maxDepth_inc_def, ref parseError))
                     {
                         err_msg.Clear();
                         err_msg.Add(String.Format("Max depth parsing error: {0}\n", items[0]));
@@ -358,8 +357,8 @@ namespace QUALABEX
             {
                 if (items.Length - 1 > 0)
                 {
-                    // The lower limit of 2.0 is fixed here and does not come from maxDepth_low.
-                    if (!Parser.parsingDoubleRange(items[0], out maxDepth, 2.0, maxDepth_high_def, ref parseError))
+                    // The lower limit maxDepth_low_def (2.0) is fixed and does not come from maxDepth_low.
+                    if (!Parser.parsingDoubleRange(items[0], out maxDepth, maxDepth_low_def, maxDepth_high_def, ref parseError))
                     {
                         err_msg.Clear();
                         err_msg.Add(String.Format("Max depth parsing error: {0}\n", items[0]));
@@ -580,10 +579,10 @@ namespace QUALABEX
         public int makeFrame(ref byte[] dataToSend)
         {
    
-            string data_to_send = "sds";
+            string payload = "sds";
             // A size below 1 means the object was never updated or every value is empty, and no
             // frame is built then.
-            if (getSize(ref data_to_send)<1)
+            if (getSize(ref payload)<1)
                 return 0;
 
             // The length field counts the payload + 5. For the boot settings id it is a 16-bit
@@ -591,37 +590,37 @@ namespace QUALABEX
             // For other ids only the low byte is used, and byte 2 is 0x55.
             if (id == MIRAZO_UI_MODES.BOOT_SETTINGS_ID)
             {
-                int s1 = (data_to_send.Length + 5) & 0xFF;
-                int s2 = ((data_to_send.Length + 5) & 0xFF00) >> 8;
-                dataToSend[1] = (byte)s1;
-                dataToSend[2] = (byte)s2;
+                int lengthLsb = (payload.Length + 5) & 0xFF;
+                int lengthMsb = ((payload.Length + 5) & 0xFF00) >> 8;
+                dataToSend[1] = (byte)lengthLsb;
+                dataToSend[2] = (byte)lengthMsb;
             }
             else
             {
-                dataToSend[1] = (byte)(data_to_send.Length + 5);
+                dataToSend[1] = (byte)(payload.Length + 5);
                 dataToSend[2] = (byte)0x55; //85
             }
 
             //make head;
-            dataToSend[0] = (byte)0x7F;
+            dataToSend[0] = Utility.FRAME_START;
             dataToSend[3] = (byte)0x87;//135
             dataToSend[4] = id;
             //fill data
             int j;
             // Each character is cast to a single byte. Characters above 255, such as ones in a
             // unit string, are truncated.
-            for (j = 0; j < data_to_send.Length; j++)
-                dataToSend[5 + j] = (byte)data_to_send.ToCharArray()[j];
+            for (j = 0; j < payload.Length; j++)
+                dataToSend[5 + j] = (byte)payload.ToCharArray()[j];
 
             //compute crc
-            dataToSend[5 + j] = (byte)Utility.calculateCRC(dataToSend, 1, data_to_send.Length + 4);
+            dataToSend[5 + j] = Utility.calculateCRC(dataToSend, 1, payload.Length + 4);
 
             //append ending
-            dataToSend[5 + j + 1] = (byte)0x7E;//126
+            dataToSend[5 + j + 1] = Utility.FRAME_END;
 
             // The 7 extra bytes are 5 header bytes, 1 CRC byte and 1 end byte. A 9-byte payload
             // gives 16.
-            return data_to_send.Length + 7;
+            return payload.Length + 7;
 
         }
         

@@ -763,8 +763,8 @@ namespace QUALABEX
             // 300-byte payload gives 0x31 then 0x01.
             if ((this.id == 0x91) || (this.id == 0x92))
             {
-                int lenByte0 = ((int)(_mySettings.Length + 5 - 0x00) & 0xff);
-                int lenByte1 = ((int)((_mySettings.Length + 5) & 0xff00) >> 8);
+                int lenByte0 = ((_mySettings.Length + 5 - 0x00) & 0xff);
+                int lenByte1 = (((_mySettings.Length + 5) & 0xff00) >> 8);
                 dataToSend[1] = (byte)lenByte0;
                 dataToSend[2] = (byte)lenByte1;
             }
@@ -774,10 +774,10 @@ namespace QUALABEX
                 dataToSend[2] = (byte)(0x55);
             }
 
-            dataToSend[0] = (byte)(0x7f);
+            dataToSend[0] = Utility.FRAME_START;
 
             dataToSend[3] = (byte)(0x87);
-            dataToSend[4] = (byte)(this.id);
+            dataToSend[4] = this.id;
             int i;
             for (i = 0; i < _mySettings.Length; i++)
             {
@@ -789,7 +789,7 @@ namespace QUALABEX
             // The CRC covers length-1 bytes starting at offset 1, which is everything from the
             // first length byte to the last payload byte.
             dataToSend[5 + i] = Utility.calculateCRC(dataToSend, 1, _mySettings.Length + 4);
-            dataToSend[5 + i + 1] = (byte)(0x7e);
+            dataToSend[5 + i + 1] = Utility.FRAME_END;
             return _mySettings.Length + 7;
         }
     }

@@ -113,7 +113,7 @@ namespace QUALABEX {
                 return 0;
             }
 
-            dataToSend[0] = 0x7F;
+            dataToSend[0] = Utility.FRAME_START;
             // The payload plus 5 is stored in a single byte and wraps above 255.
             dataToSend[1] = (byte)(tmpStr.Length + 5);
             dataToSend[2] = 0x55;
@@ -129,7 +129,7 @@ namespace QUALABEX {
 
             // The CRC covers offsets 1 through the last payload byte.
             dataToSend[5 + i] = Utility.calculateCRC(dataToSend, 1, dataToSend[1] - 1);
-            dataToSend[5 + i + 1] = (byte)(0x7E);
+            dataToSend[5 + i + 1] = Utility.FRAME_END;
 
 
             return tmpStr.Length + 7;

@@ -62,14 +62,14 @@ namespace QUALABEX {
         public double shiftDz_high = 1;
 
 
-        public double rotationDx_low = -1;
-        public double rotationDx_high = 1;
+        public double rotationRx_low = -1;
+        public double rotationRx_high = 1;
 
-        public double rotationDy_low = -1;
-        public double rotationDy_high = 1;
+        public double rotationRy_low = -1;
+        public double rotationRy_high = 1;
 
-        public double rotationDz_low = -1;
-        public double rotationDz_high = 1;
+        public double rotationRz_low = -1;
+        public double rotationRz_high = 1;
 
         public double xyzScale_low = -1;
         public double xyzScale_high = 1;
@@ -198,7 +198,7 @@ namespace QUALABEX {
                 return 0;
             }
 
-            dataToSend[0] = 0x7F;
+            dataToSend[0] = Utility.FRAME_START;
             // The length byte is the payload plus 5 and wraps above 255, which the 16 CRLF pairs
             // and values reach sooner than the other frames.
             dataToSend[1] = (byte)(tmpStr.Length + 5);
@@ -216,7 +216,7 @@ namespace QUALABEX {
             // The CRC covers offsets 1 through payload plus 4, which ends on the last payload
             // byte, whatever the length byte holds.
             dataToSend[5 + i] = Utility.calculateCRC(dataToSend, 1, tmpStr.Length + 4);
-            dataToSend[5 + i + 1] = (byte)(0x7E);
+            dataToSend[5 + i + 1] = Utility.FRAME_END;
 
 
             return tmpStr.Length + 7;

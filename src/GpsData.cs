@@ -85,7 +85,7 @@ namespace QUALABEX
         /// Written into byte 4 of the frame. The value 0x81 also changes how makeFrame handles the
         /// length.
         /// </summary>
-        private byte id = 0x01;
+        private byte id = Topic.CFG;
         private string softwareVersion = string.Empty;
 
         private string mySettings = string.Empty;
@@ -171,7 +171,7 @@ namespace QUALABEX
 
             // 0x01 selects the single-byte length branch in makeFrame. Only 0x81 takes the
             // two-byte branch.
-            id = 0x01;
+            id = Topic.CFG;
             num_values = 0;
         }
 
@@ -517,7 +517,7 @@ namespace QUALABEX
             // are all empty is not sent even if line breaks would be present.
             if (getSize(ref frame) < 1) return 0;
 
-            if (id == 0x81)
+            if (id == Topic.CFGU)
             {
                 // For id 0x81 the length is split into low and high bytes, e.g. a frame of 300
                 // chars gives 305 = 0x0131, so s = 0x31 and ms = 0x01.
@@ -532,7 +532,7 @@ namespace QUALABEX
                 dataToSend[2] = 0x55;
             }
 
-            dataToSend[0] = 0x7F;
+            dataToSend[0] = Utility.FRAME_START;
             dataToSend[3] = 0x87;
             dataToSend[4] = id;
             int local_counter;
@@ -542,7 +542,7 @@ namespace QUALABEX
             // The CRC covers (length - 1) bytes from dataToSend[1], i.e. from the length byte up to
             // the last text byte, whichever length form was written above.
             dataToSend[5 + local_counter] = Utility.calculateCRC(dataToSend, 1, frame.Length + 4); /* CRC from modBusAddress(1) */
-            dataToSend[5 + local_counter + 1] = 0x7E;
+            dataToSend[5 + local_counter + 1] = Utility.FRAME_END;
 
             return frame.Length + 7;
         }

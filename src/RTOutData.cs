@@ -90,19 +90,19 @@ namespace QUALABEX
             err_msg.Clear();
 
             // Splitting on '\n' and trimming '\r' accepts both LF and CRLF endings.
-            string[] numberOfVariables = mySettings.Split('\n');
-            for (int i = 0; i < numberOfVariables.Length; i++)
+            string[] lines = mySettings.Split('\n');
+            for (int i = 0; i < lines.Length; i++)
             {
-                numberOfVariables[i] = numberOfVariables[i].TrimEnd('\r');
+                lines[i] = lines[i].TrimEnd('\r');
 
             }
 
-            if ((numberOfVariables.Length-1) > 0)
+            if ((lines.Length-1) > 0)
             {
-                Parser.parsingStrList(numberOfVariables[0], out serialBaud, out serialBaud_list, null, ref err);
+                Parser.parsingStrList(lines[0], out serialBaud, out serialBaud_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("serialBaud parsing error: {0}\n", numberOfVariables[0]));
+                    err_msg.Add(string.Format("serialBaud parsing error: {0}\n", lines[0]));
                 }
                 else
                 {
@@ -111,12 +111,12 @@ namespace QUALABEX
                 num_values++;
             }
 
-            if ((numberOfVariables.Length-1) > 1)
+            if ((lines.Length-1) > 1)
             {
-                Parser.parsingStrList(numberOfVariables[1], out blueTooth, out blueTooth_list, null, ref err);
+                Parser.parsingStrList(lines[1], out blueTooth, out blueTooth_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("blueTooth parsing error: {0}\n", numberOfVariables[1]));
+                    err_msg.Add(string.Format("blueTooth parsing error: {0}\n", lines[1]));
                 }
                 else
                 {
@@ -125,12 +125,12 @@ namespace QUALABEX
                 num_values++;
             }
 
-            if ((numberOfVariables.Length-1) > 2)
+            if ((lines.Length-1) > 2)
             {
-                Parser.parsingStrList(numberOfVariables[2], out ethernet, out ethernet_list, null, ref err);
+                Parser.parsingStrList(lines[2], out ethernet, out ethernet_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("ethernet parsing error: {0}\n", numberOfVariables[2]));
+                    err_msg.Add(string.Format("ethernet parsing error: {0}\n", lines[2]));
                 }
                 else
                 {
@@ -139,26 +139,26 @@ namespace QUALABEX
                 num_values++;
             }
 
-            if ((numberOfVariables.Length-1) > 3)
+            if ((lines.Length-1) > 3)
             {
                 // The IP and port lines use the overload with no option list or error flag. They
                 // add no entry to err_msg, so err_msg has fewer entries than lines read.
-                Parser.parsingStrList(numberOfVariables[3], out ethernetIP);
+                Parser.parsingStrList(lines[3], out ethernetIP);
                 num_values++;
             }
 
-            if ((numberOfVariables.Length-1) > 4)
+            if ((lines.Length-1) > 4)
             {
-                Parser.parsingStrList(numberOfVariables[4], out ethernetPort);
+                Parser.parsingStrList(lines[4], out ethernetPort);
                 num_values++;
             }
 
-            if ((numberOfVariables.Length-1) > 5)
+            if ((lines.Length-1) > 5)
             {
-                Parser.parsingStrList(numberOfVariables[5], out realTimeFormat, out realTimeFormat_list, null, ref err);
+                Parser.parsingStrList(lines[5], out realTimeFormat, out realTimeFormat_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("realTimeFormat parsing error: {0}\n", numberOfVariables[5]));
+                    err_msg.Add(string.Format("realTimeFormat parsing error: {0}\n", lines[5]));
                 }
                 else
                 {
@@ -167,12 +167,12 @@ namespace QUALABEX
                 num_values++;
             }
 
-            if ((numberOfVariables.Length-1) > 6)
+            if ((lines.Length-1) > 6)
             {
-                Parser.parsingStrList(numberOfVariables[6], out posTimePrefix, out posTimePrefix_list, null, ref err);
+                Parser.parsingStrList(lines[6], out posTimePrefix, out posTimePrefix_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("posTimePrefix parsing error: {0}\n", numberOfVariables[6]));
+                    err_msg.Add(string.Format("posTimePrefix parsing error: {0}\n", lines[6]));
                 }
                 else
                 {
@@ -268,7 +268,7 @@ namespace QUALABEX
                 dataToSend[1] = (byte)(config.Length + 5);
                 dataToSend[2] = 0x55;
             }
-            dataToSend[0] = 0x7F;
+            dataToSend[0] = Utility.FRAME_START;
             dataToSend[3] = 0x87;
             dataToSend[4] = id;
 
@@ -283,7 +283,7 @@ namespace QUALABEX
             // 10-character payload, the length is 15 and the count is 14, ending at the last
             // payload byte.
             dataToSend[5 + i] = Utility.calculateCRC(dataToSend, 1, config.Length + 4); //Calculo del CRC8
-            dataToSend[5 + i + 1] = 0x7E;
+            dataToSend[5 + i + 1] = Utility.FRAME_END;
 
             // The total is the payload plus five header bytes, one CRC byte and one end byte. For
             // a 10-character payload that is 17.

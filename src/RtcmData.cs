@@ -54,21 +54,21 @@ namespace QUALABEX
         public List<string> atlasBaud_list                  = new List<string>();   
         public List<string> rtcmSteadylineEn_list           = new List<string>();   
 
-        public double marinestarFreq_low    = 1475.42;
-        public double marinestarFreq_high   = 1675.42;
-        public double marinestarFreq_inc    = 0.0001;
+        public double marinestarFreq_low    = marinestarFreq_low_def;
+        public double marinestarFreq_high   = marinestarFreq_high_def;
+        public double marinestarFreq_inc    = marinestarFreq_inc_def;
         
         public double internalRadioFreq_low    = internalRadioFreq_low_def;
         public double internalRadioFreq_high   = internalRadioFreq_high_def;
         public double internalRadioFreq_inc    = internalRadioFreq_inc_def;
 
-        public double atlasFreq_low    = 1475.42;
-        public double atlasFreq_high   = 1675.42;
-        public double atlasFreq_inc    = 0.0001;
+        public double atlasFreq_low    = atlasFreq_low_def;
+        public double atlasFreq_high   = atlasFreq_high_def;
+        public double atlasFreq_inc    = atlasFreq_inc_def;
 
-        public int rtcmSteadylinePeriod_low    = 1;
+        public int rtcmSteadylinePeriod_low    = rtcmSteadylinePeriod_low_def;
         public int rtcmSteadylinePeriod_high   = rtcmSteadylinePeriod_high_def; 
-        public int rtcmSteadylinePeriod_inc    = 1;
+        public int rtcmSteadylinePeriod_inc    = rtcmSteadylinePeriod_inc_def;
 
         public string rtcmSource = string.Empty;
         public string rtcmVersion = string.Empty; 
@@ -199,24 +199,24 @@ namespace QUALABEX
 
             // Splits on '\n' and strips any trailing '\r', so both LF and CRLF line endings give
             // the same values.
-            string[] numberOfVariables = mySettings.Split('\n');
-            for (int i=0; i < numberOfVariables.Length; i++)
+            string[] lines = mySettings.Split('\n');
+            for (int i=0; i < lines.Length; i++)
             {
-                numberOfVariables[i] = numberOfVariables[i].TrimEnd('\r');
+                lines[i] = lines[i].TrimEnd('\r');
 
             }
 
             // A line counts only when a '\n' follows it. For example, "A\r\nB\r\n" splits into
             // three elements ("A", "B", ""), so lines 0 and 1 are read. The number of lines read
             // is the element count minus one.
-            if ((numberOfVariables.Length-1) > 0)
+            if ((lines.Length-1) > 0)
             {
                 // The parser returns the current value and fills the list of allowed options from
                 // a single text line. The list is rebuilt from the device each time.
-                Parser.parsingStrList(numberOfVariables[0], out rtcmSource, out rtcmSource_list, null, ref err);
+                Parser.parsingStrList(lines[0], out rtcmSource, out rtcmSource_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("rtcmSource parsing error: {0}\n", numberOfVariables[0]));
+                    err_msg.Add(string.Format("rtcmSource parsing error: {0}\n", lines[0]));
                 }
                 else
                 {
@@ -228,12 +228,12 @@ namespace QUALABEX
 
             }
 
-            if ((numberOfVariables.Length-1) > 1)
+            if ((lines.Length-1) > 1)
             {
-                Parser.parsingStrList(numberOfVariables[1], out rtcmVersion, out rtcmVersion_list, null, ref err);
+                Parser.parsingStrList(lines[1], out rtcmVersion, out rtcmVersion_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("rtcmVersion parsing error: {0}\n", numberOfVariables[1]));
+                    err_msg.Add(string.Format("rtcmVersion parsing error: {0}\n", lines[1]));
                 }
                 else
                 {
@@ -243,26 +243,26 @@ namespace QUALABEX
 
             }
 
-            if ((numberOfVariables.Length-1) > 2)
+            if ((lines.Length-1) > 2)
             {
                 // The option texts for lines 2 and 3 are stored unparsed. getSize writes "NONE"
                 // back in these two positions.
-                rtcmSourceOptions = numberOfVariables[2];
+                rtcmSourceOptions = lines[2];
                 num_values++;
             }
 
-            if ((numberOfVariables.Length-1) > 3)
+            if ((lines.Length-1) > 3)
             {
-                rtcmVersionOptions = numberOfVariables[3];
+                rtcmVersionOptions = lines[3];
                 num_values++;
             }
 
-            if ((numberOfVariables.Length-1) > 4)
+            if ((lines.Length-1) > 4)
             {
-                Parser.parsingStrList(numberOfVariables[4], out rtcmExtBaud, out rtcmExtBaud_list, null, ref err);
+                Parser.parsingStrList(lines[4], out rtcmExtBaud, out rtcmExtBaud_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("rtcmExtBaud parsing error: {0}\n", numberOfVariables[4]));
+                    err_msg.Add(string.Format("rtcmExtBaud parsing error: {0}\n", lines[4]));
                 }
                 else
                 {
@@ -272,23 +272,23 @@ namespace QUALABEX
 
             }
 
-            if ((numberOfVariables.Length-1) > 5)
+            if ((lines.Length-1) > 5)
             {
                 // The serial number is copied as-is with no parsing. Because of that, no entry is
                 // added to err_msg for this line.
-                marinestarSN = numberOfVariables[5];
+                marinestarSN = lines[5];
                 num_values++;
             }
 
-            if ((numberOfVariables.Length-1) > 6)
+            if ((lines.Length-1) > 6)
             {
                 // Reads the current frequency plus its low, high and step values from the line.
                 // The default step is passed in, presumably for when the line has no step, but
                 // that behaviour is inside Parser.
-                Parser.parsingDoubleRange(numberOfVariables[6], out marinestarFreq, out marinestarFreq_low, out marinestarFreq_high, out marinestarFreq_inc, marinestarFreq_inc_def, ref err);
+                Parser.parsingDoubleRange(lines[6], out marinestarFreq, out marinestarFreq_low, out marinestarFreq_high, out marinestarFreq_inc, marinestarFreq_inc_def, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("marinestarFreq parsing error: {0}\n", numberOfVariables[6]));
+                    err_msg.Add(string.Format("marinestarFreq parsing error: {0}\n", lines[6]));
                 }
                 else
                 {
@@ -297,12 +297,12 @@ namespace QUALABEX
                 num_values++;
             }
 
-            if ((numberOfVariables.Length-1) > 7)
+            if ((lines.Length-1) > 7)
             {
-                Parser.parsingStrList(numberOfVariables[7], out marinestarBaud, out marinestarBaud_list, null, ref err);
+                Parser.parsingStrList(lines[7], out marinestarBaud, out marinestarBaud_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("marinestarBaud parsing error: {0}\n", numberOfVariables[7]));
+                    err_msg.Add(string.Format("marinestarBaud parsing error: {0}\n", lines[7]));
                 }
                 else
                 {
@@ -312,13 +312,13 @@ namespace QUALABEX
 
             }
             
-            if ((numberOfVariables.Length-1) > 8)
+            if ((lines.Length-1) > 8)
             {
                 // The radio frequency range is parsed the same way, using its own default step.
-                Parser.parsingDoubleRange(numberOfVariables[8], out internalRadioFreq, out internalRadioFreq_low, out internalRadioFreq_high, out internalRadioFreq_inc, internalRadioFreq_inc_def, ref err);
+                Parser.parsingDoubleRange(lines[8], out internalRadioFreq, out internalRadioFreq_low, out internalRadioFreq_high, out internalRadioFreq_inc, internalRadioFreq_inc_def, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("internalRadioFreq parsing error: {0}\n", numberOfVariables[8]));
+                    err_msg.Add(string.Format("internalRadioFreq parsing error: {0}\n", lines[8]));
                 }
                 else
                 {
@@ -327,12 +327,12 @@ namespace QUALABEX
                 num_values++;
             }
 
-            if ((numberOfVariables.Length-1) > 9)
+            if ((lines.Length-1) > 9)
             {
-                Parser.parsingStrList(numberOfVariables[9], out internalRadioSpacing, out internalRadioSpacing_list, null, ref err);
+                Parser.parsingStrList(lines[9], out internalRadioSpacing, out internalRadioSpacing_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("internalRadioSpacing parsing error: {0}\n", numberOfVariables[9]));
+                    err_msg.Add(string.Format("internalRadioSpacing parsing error: {0}\n", lines[9]));
                 }
                 else
                 {
@@ -342,12 +342,12 @@ namespace QUALABEX
 
             }
 
-            if ((numberOfVariables.Length-1) > 10)
+            if ((lines.Length-1) > 10)
             {
-                Parser.parsingStrList(numberOfVariables[10], out internalRadioCompat, out internalRadioCompat_list, null, ref err);
+                Parser.parsingStrList(lines[10], out internalRadioCompat, out internalRadioCompat_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("internalRadioCompat parsing error: {0}\n", numberOfVariables[10]));
+                    err_msg.Add(string.Format("internalRadioCompat parsing error: {0}\n", lines[10]));
                 }
                 else
                 {
@@ -357,19 +357,19 @@ namespace QUALABEX
 
             }
 
-            if ((numberOfVariables.Length-1) > 11)
+            if ((lines.Length-1) > 11)
             {
                 // Like marinestarSN, this is copied unparsed and adds no entry to err_msg.
-                terrastarSN = numberOfVariables[11];
+                terrastarSN = lines[11];
                 num_values++;
             }
 
-            if ((numberOfVariables.Length-1) > 12)
+            if ((lines.Length-1) > 12)
             {
-                Parser.parsingStrList(numberOfVariables[12], out terrastarAutoManual, out terrastarAutoManual_list, null, ref err);
+                Parser.parsingStrList(lines[12], out terrastarAutoManual, out terrastarAutoManual_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("terrastarAutoManual parsing error: {0}\n", numberOfVariables[12]));
+                    err_msg.Add(string.Format("terrastarAutoManual parsing error: {0}\n", lines[12]));
                 }
                 else
                 {
@@ -379,12 +379,12 @@ namespace QUALABEX
 
             }
 
-            if ((numberOfVariables.Length-1) > 13)
+            if ((lines.Length-1) > 13)
             {
-                Parser.parsingStrList(numberOfVariables[13], out terrastarManualChannel, out terrastarManualChannel_list, null, ref err);
+                Parser.parsingStrList(lines[13], out terrastarManualChannel, out terrastarManualChannel_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("terrastarManualChannel parsing error: {0}\n", numberOfVariables[13]));
+                    err_msg.Add(string.Format("terrastarManualChannel parsing error: {0}\n", lines[13]));
                 }
                 else
                 {
@@ -394,12 +394,12 @@ namespace QUALABEX
 
             }
 
-            if ((numberOfVariables.Length-1) > 14)
+            if ((lines.Length-1) > 14)
             {
-                Parser.parsingStrList(numberOfVariables[14], out atlasAutoManual, out atlasAutoManual_list, null, ref err);
+                Parser.parsingStrList(lines[14], out atlasAutoManual, out atlasAutoManual_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("atlasAutoManual parsing error: {0}\n", numberOfVariables[14]));
+                    err_msg.Add(string.Format("atlasAutoManual parsing error: {0}\n", lines[14]));
                 }
                 else
                 {
@@ -409,12 +409,12 @@ namespace QUALABEX
 
             }
 
-            if ((numberOfVariables.Length-1) > 15)
+            if ((lines.Length-1) > 15)
             {
-                Parser.parsingDoubleRange(numberOfVariables[15], out atlasFreq, out atlasFreq_low, out atlasFreq_high, out atlasFreq_inc, atlasFreq_inc_def, ref err);
+                Parser.parsingDoubleRange(lines[15], out atlasFreq, out atlasFreq_low, out atlasFreq_high, out atlasFreq_inc, atlasFreq_inc_def, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("atlasFreq parsing error: {0}\n", numberOfVariables[15]));
+                    err_msg.Add(string.Format("atlasFreq parsing error: {0}\n", lines[15]));
                 }
                 else
                 {
@@ -423,12 +423,12 @@ namespace QUALABEX
                 num_values++;
             }
 
-            if ((numberOfVariables.Length-1) > 16)
+            if ((lines.Length-1) > 16)
             {
-                Parser.parsingStrList(numberOfVariables[16], out atlasBaud, out atlasBaud_list, null, ref err);
+                Parser.parsingStrList(lines[16], out atlasBaud, out atlasBaud_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("atlasBaud parsing error: {0}\n", numberOfVariables[16]));
+                    err_msg.Add(string.Format("atlasBaud parsing error: {0}\n", lines[16]));
                 }
                 else
                 {
@@ -438,14 +438,14 @@ namespace QUALABEX
 
             }
 
-            if ((numberOfVariables.Length-1) > 17)
+            if ((lines.Length-1) > 17)
             {
                 // The current value goes to rtcmSteadyline, while the options go to
                 // rtcmSteadylineEn_list. The two names differ.
-                Parser.parsingStrList(numberOfVariables[17], out rtcmSteadyline, out rtcmSteadylineEn_list, null, ref err);
+                Parser.parsingStrList(lines[17], out rtcmSteadyline, out rtcmSteadylineEn_list, null, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("rtcmSteadyline parsing error: {0}\n", numberOfVariables[17]));
+                    err_msg.Add(string.Format("rtcmSteadyline parsing error: {0}\n", lines[17]));
                 }
                 else
                 {
@@ -454,14 +454,14 @@ namespace QUALABEX
                 num_values++;
             }
 
-            if ((numberOfVariables.Length-1) > 18)
+            if ((lines.Length-1) > 18)
             {
                 // The period is an integer range, so the integer overload is used with the integer
                 // default step.
-                Parser.parsingIntRange(numberOfVariables[18], out rtcmSteadylinePeriod, out rtcmSteadylinePeriod_low, out rtcmSteadylinePeriod_high, out rtcmSteadylinePeriod_inc, rtcmSteadylinePeriod_inc_def, ref err);
+                Parser.parsingIntRange(lines[18], out rtcmSteadylinePeriod, out rtcmSteadylinePeriod_low, out rtcmSteadylinePeriod_high, out rtcmSteadylinePeriod_inc, rtcmSteadylinePeriod_inc_def, ref err);
                 if (err)
                 {
-                    err_msg.Add(string.Format("rtcmSteadylinePeriod parsing error: {0}\n", numberOfVariables[18]));
+                    err_msg.Add(string.Format("rtcmSteadylinePeriod parsing error: {0}\n", lines[18]));
                 }
                 else
                 {
@@ -631,7 +631,7 @@ namespace QUALABEX
                 dataToSend[1] = (byte)(config.Length + 5);
                 dataToSend[2] = 0x55;
             }
-            dataToSend[0] = 0x7F;
+            dataToSend[0] = Utility.FRAME_START;
             dataToSend[3] = 0x87;
             dataToSend[4] = id;
             int i;
@@ -645,7 +645,7 @@ namespace QUALABEX
             // With a length of 25, that is offset 1 and count 24, which reaches the last payload
             // byte at index 24.
             dataToSend[5 + i] = Utility.calculateCRC(dataToSend, 1, config.Length + 4); //Calculo del CRC8
-            dataToSend[5 + i + 1] = 0x7E;
+            dataToSend[5 + i + 1] = Utility.FRAME_END;
 
             // The total is the length value plus the CRC and end bytes. For a 20-character payload
             // that is 25 + 2 = 27.

@@ -212,7 +212,7 @@ namespace QUALABEX {
                 dataToSend[2] = (byte)(0x55);
             }
 
-            dataToSend[0] = 0x7F;
+            dataToSend[0] = Utility.FRAME_START;
 
             dataToSend[3] = (byte)(0x87);
             // Byte 4 carries the id taken from the last reply, so a frame built before any reply
@@ -228,7 +228,7 @@ namespace QUALABEX {
             // The CRC starts at offset 1 and covers length-1 bytes, ending just before the CRC
             // byte.
             dataToSend[5 + i] = Utility.calculateCRC(dataToSend, 1, tmpStr.Length + 4);
-            dataToSend[5 + i + 1] = (byte)(0x7E);
+            dataToSend[5 + i + 1] = Utility.FRAME_END;
 
 
             // The total size is the payload plus the 5-byte header and the CRC and end bytes; the
