@@ -309,8 +309,7 @@ namespace QUALABEX
                             // Only the first entry of rangeErrList is shown, and the message
                             // appears only while the form is visible. A hidden form fails silently
                             // and just returns false.
-                            String str = "Notice, Error!!!\nGNSS Settings not applied\n" + rangeErrList[0];
-                            MessageBox_Show(str);
+                            MessageBox_Show("Notice, Error!!!\nGNSS Settings not applied\n" + rangeErrList[0]);
                         }
                         return false;
                     }

@@ -182,7 +182,7 @@ namespace QUALABEX
                 {
                     // Only ids 33 and 161 carry these sensor settings. Any other id returns false
                     // and leaves the data unchanged.
-                    if (id == 33 || id == 161)
+                    if (id == file_id || id == 161)
                     {
                         // The list is cleared before each update, so the red markings from
                         // updateRangeErrColor reflect only the latest values.
@@ -229,7 +229,7 @@ namespace QUALABEX
             {
                 try
                 {
-                    if (id == 33 || id == 161)
+                    if (id == file_id || id == 161)
                     {
                         // The GUI is refreshed only when new device data has arrived and `changed`
                         // is false. Because `changed` starts true, nothing is shown until Cancel,
@@ -405,7 +405,7 @@ namespace QUALABEX
                     // buttonApply_Click.
                     if (ScreenData.loggingState != "LOGGING" && ScreenData.loggingState != "PAUSE")
                     {
-                        if (id == 33 || id == 161)
+                        if (id == file_id || id == 161)
                         {
                             try
                             {                                
@@ -544,7 +544,7 @@ namespace QUALABEX
             // On 3.2.0 or higher, id 161 is tried first, and the || falls back to id 33 only if
             // that call returns false. Below 3.2.0, only id 33 is stored and nothing is sent to
             // the device.
-            if ((Utility.isVersionEqualOrHigher(this.softwareVersion, "3.2.0") && this.updateSettingsFromGUI(161)) || this.updateSettingsFromGUI(33))
+            if ((Utility.isVersionEqualOrHigher(this.softwareVersion, "3.2.0") && this.updateSettingsFromGUI(161)) || this.updateSettingsFromGUI(file_id))
             {
                 if (Utility.isVersionEqualOrHigher(this.softwareVersion, "3.2.0"))
                 {

@@ -150,8 +150,8 @@ namespace QUALABEX
                     SolidBrush myBrush = new SolidBrush(Color.Black);
                     Pen lightgreen = new Pen(Color.LightGreen, 1);
                     lightgreen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
-                    Pen blue = new Pen(Color.Red, 1);
-                    Pen red = new Pen(Color.Blue, 1);
+                    Pen red = new Pen(Color.Red, 1);
+                    Pen blue = new Pen(Color.Blue, 1);
                     // The newest header sits just behind the write position. When count_str is 0
                     // that wraps to the last row.
                     int str_i = count_str -1;
@@ -252,14 +252,14 @@ namespace QUALABEX
                             if (prev_head_idx < 0) { prev_head_idx = data_height - 1; }
                         }
                         pathDip.AddLines(pointsHeader);
-                        grafx.Graphics.DrawPath(red, pathDip);
+                        grafx.Graphics.DrawPath(blue, pathDip);
                         // The corrected trace is drawn only if some row in the ring has
                         // DepthCorrected different from Depth; otherwise it would lie exactly on
                         // the bottom trace.
                         if(exist_corr == true)
                         {
                             pathCorr.AddLines(pointsCorr);
-                            grafx.Graphics.DrawPath(blue, pathCorr);
+                            grafx.Graphics.DrawPath(red, pathCorr);
                         }
                     }
                     pathCorr.Dispose();
@@ -267,8 +267,8 @@ namespace QUALABEX
                     myFont.Dispose();
                     myBrush.Dispose();
                     lightgreen.Dispose();
-                    blue.Dispose();
                     red.Dispose();
+                    blue.Dispose();
                     stringFormat.Dispose();
                 }
             }
