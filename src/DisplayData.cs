@@ -213,12 +213,12 @@ namespace QUALABEX {
                 dataToSend[2] = (byte)(L_hi);
             } else {
                 dataToSend[1] = (byte)(tmpStr.Length + 5);
-                dataToSend[2] = (byte)(0x55);
+                dataToSend[2] = 0x55;
             }
 
             dataToSend[0] = Utility.FRAME_START;
 
-            dataToSend[3] = (byte)(0x87);
+            dataToSend[3] = 0x87;
             dataToSend[4] = id;
 
             for(; i < tmpStr.Length; i++) {

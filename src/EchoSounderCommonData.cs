@@ -598,12 +598,12 @@ namespace QUALABEX
             else
             {
                 dataToSend[1] = (byte)(payload.Length + 5);
-                dataToSend[2] = (byte)0x55; //85
+                dataToSend[2] = 0x55; //85
             }
 
             //make head;
             dataToSend[0] = Utility.FRAME_START;
-            dataToSend[3] = (byte)0x87;//135
+            dataToSend[3] = 0x87;//135
             dataToSend[4] = id;
             //fill data
             int j;

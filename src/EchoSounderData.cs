@@ -771,12 +771,12 @@ namespace QUALABEX
             else if ((this.id == 0x11) || (this.id == 0x12))
             {
                 dataToSend[1] = (byte)(_mySettings.Length + 5);
-                dataToSend[2] = (byte)(0x55);
+                dataToSend[2] = 0x55;
             }
 
             dataToSend[0] = Utility.FRAME_START;
 
-            dataToSend[3] = (byte)(0x87);
+            dataToSend[3] = 0x87;
             dataToSend[4] = this.id;
             int i;
             for (i = 0; i < _mySettings.Length; i++)

@@ -209,12 +209,12 @@ namespace QUALABEX {
                 dataToSend[2] = (byte)(L_hi);
             } else {
                 dataToSend[1] = (byte)(tmpStr.Length + 5);
-                dataToSend[2] = (byte)(0x55);
+                dataToSend[2] = 0x55;
             }
 
             dataToSend[0] = Utility.FRAME_START;
 
-            dataToSend[3] = (byte)(0x87);
+            dataToSend[3] = 0x87;
             // Byte 4 carries the id taken from the last reply, so a frame built before any reply
             // uses 33.
             dataToSend[4] = id;
